@@ -1,0 +1,206 @@
+using System;
+using Microsoft.DirectX;
+using Microsoft.DirectX.Direct3D;
+using System.Runtime.InteropServices;
+using Microsoft.DirectX.DirectSound;
+using Device = Microsoft.DirectX.Direct3D.Device;
+using System.Windows.Forms;
+using System.Drawing;
+using Exocortex.DSP;
+
+namespace EvraLix.FlipShow
+{
+	/// <summary>
+	/// Plays captured audio through the native visualization library into a shared 640x480 bitmap,
+	/// copies it onto a texture, and draws that texture as a quad over the back buffer.
+	/// </summary>
+	public class Visualization : IDisposable
+	{
+        [DllImport("Visualizations.dll")]
+        static extern UInt32 visCreate(Guid vId);
+		
+        [DllImport("Visualizations.dll")]
+        static extern void visRelease( UInt32 vVis);
+		
+        [DllImport("Visualizations.dll")]
+        static extern bool visRender(UInt32 vVis, [In, MarshalAs(UnmanagedType.LPStruct)] TimedLevel pLevels, [In] IntPtr hdc, [In, MarshalAs(UnmanagedType.LPStruct)] Rect prc);
+		
+        [DllImport("Visualizations.dll")]
+        static extern bool visSetCurrentPreset(UInt32 vVis, [In] Int32 nPreset); 
+		
+        [DllImport("Visualizations.dll")]
+        static extern bool visMediaInfo(UInt32 vVis, [In] Int32 lChannelCount, [In] Int32 lSampleRate, [In, MarshalAs(UnmanagedType.BStr)] String bstrTitle); 		
+		
+		/// <summary>
+		/// Static, so every instance renders into the same bitmap and Graphics; visRender draws
+		/// into its HDC.
+		/// </summary>
+		public static Bitmap sBitmap = new Bitmap(640, 480, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+		public static Graphics sBGraphics = Graphics.FromImage(sBitmap);
+		private bool mDisposed = false;
+        private Device mDevice;
+        private VertexBuffer mVBuffer;
+        private StateBlock mSB;
+        private UInt32 mVis;
+        private const int NumberRecordNotifications = 16;
+        private const int FFTSize = 1024;
+		private int mPreset;
+        private Microsoft.DirectX.Direct3D.Texture mTexture;
+		private Rect mRect;
+		private TimedLevel mTimedLevel;
+		private ComplexF[] mArray;
+		private float[] mMag;
+
+        private Capture mCapture;
+        private WaveFormat mInputFormat;
+        private int mNotifySize;
+        private CaptureBuffer mBuffer;
+        private int mBufferSize;
+        private int mNextCaptureOffset;
+		
+		~Visualization()
+		{
+			Dispose(false);
+		}
+		
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+		
+		/// <summary>
+		/// Managed DirectX objects are disposed only from Dispose(); from the finalizer only the
+		/// native handle is released. mDisposed keeps visRelease from running twice.
+		/// </summary>
+		private void Dispose( bool vDisposing)
+		{
+			if( !mDisposed)
+			{
+				if( vDisposing)
+				{
+                    mTexture.Dispose();
+                    mBuffer.Dispose();
+                    mCapture.Dispose();
+                    mSB.Dispose();
+                    mVBuffer.Dispose();
+				}
+				visRelease(mVis);
+			}
+			mDisposed = true;
+		}
+		
+        public unsafe void Render()
+        {
+            Device lDevice = mDevice;
+
+            mTimedLevel.timestamp = System.DateTime.Now.Ticks;
+            byte[] lBytes = null;
+
+            //Get capture buffer and read from it
+            mBuffer.Start(true);
+            int lCaptureCursor;
+            int lReadCursor;
+            mBuffer.GetCurrentPosition(out lReadCursor, out lCaptureCursor);
+
+            //Get the number of bytes that are available to read, adjusted to align with the notifications from the non-locking calls.
+            int lLockSize = lCaptureCursor - mNextCaptureOffset;
+            if (lLockSize < 0)
+                lLockSize += mBufferSize;
+            lLockSize -= (lLockSize % mNotifySize);
+            
+            // At least FFTSize*2 bytes must be available, because only half is read below and that
+            // half must still cover the FFTSize samples used. With too little data the texture
+            // keeps its last frame and is drawn again.
+            if( lLockSize != 0 && lLockSize >= FFTSize*2)
+            {
+                /////////////////////////////////////
+                //Do FFT
+                Surface lSurface = mTexture.GetSurfaceLevel(0);
+                Graphics lSurfaceGraphics = lSurface.GetGraphics();
+                lSurfaceGraphics.Clear(Color.Black);
+                // Only half of the available bytes is read, and the offset advances by that
+                // amount, so the rest is left for the next frame.
+                lBytes = (byte[])mBuffer.Read(mNextCaptureOffset, typeof(byte), LockFlag.None, lLockSize / 2);
+                for( int i=0; i<FFTSize; i++)
+                {
+                    mArray[i].Re = (float)lBytes[i];
+                    mArray[i].Im = 0;
+                }
+                // Transforms mArray in place; FFTSize (1024) must stay a power of two.
+                Fourier.FFT(mArray, FFTSize, FourierDirection.Forward);
+                mNextCaptureOffset += lBytes.Length;
+                mNextCaptureOffset %= mBufferSize;
+                for( int j=0; j<FFTSize; j++)
+                    mMag[j] = (float)Math.Sqrt(mArray[j].Re*mArray[j].Re + mArray[j].Im*mArray[j].Im);
+
+                /////////////////////////////////////
+                //Prepare TimedLevel
+                fixed(byte* lF0 = &mTimedLevel.frequency0)
+                fixed(byte* lF1 = &mTimedLevel.frequency1)
+                fixed(byte* lW0 = &mTimedLevel.waveform0)
+                fixed(byte* lW1 = &mTimedLevel.waveform1)
+                {
+                    // Writes FFTSize bytes from each pinned field's address, so each field must
+                    // begin a block of at least that many bytes. The copies are advanced because
+                    // fixed pointers are read-only.
+                    byte* lFP0 = lF0;
+                    byte* lFP1 = lF1;
+                    byte* lWP0 = lW0;
+                    byte* lWP1 = lW1;
+
+                    for( int i=0; i<FFTSize; i++)
+                    {
+                        *lWP0 = lBytes[i];
+                        *lWP1 = lBytes[i];
+                        *lFP0 = (byte)mMag[i/2];
+                        *lFP1 = (byte)mMag[i/2];
+                        lFP0++;
+                        lFP1++;
+                        lWP0++;
+                        lWP1++;
+                    }
+                }
+                
+                /////////////////////////////////////
+                //Perform Rendering
+                try
+                {
+                    // ReleaseHdc must follow before GDI+ uses sBGraphics again.
+                    IntPtr lHDC = sBGraphics.GetHdc();
+                    visRender(mVis, mTimedLevel, lHDC, mRect);
+                    sBGraphics.ReleaseHdc(lHDC);
+                }
+                catch(Exception lException)
+                {
+                    throw new ApplicationException();
+                }
+
+                // ReleaseGraphics must come before Direct3D uses the texture surface.
+                lSurfaceGraphics.DrawImage(sBitmap, 0, 0);
+                lSurface.ReleaseGraphics();
+            }
+
+            /////////////////////////////////////
+            //Copy texture to back buffer
+            Microsoft.DirectX.Direct3D.BaseTexture lTexture = lDevice.GetTexture(0);
+            // The state block undoes the stage and stream changes below. Texture 0 and Wrap0 are
+            // saved separately and restored by hand.
+            mSB.Capture();
+            Microsoft.DirectX.Direct3D.WrapCoordinates lWrapCoord = lDevice.RenderState.Wrap0;
+            lDevice.SetTexture(0, mTexture);
+            lDevice.TextureState[0].ColorOperation = Microsoft.DirectX.Direct3D.TextureOperation.SelectArg1;
+            lDevice.TextureState[0].ColorArgument1 = Microsoft.DirectX.Direct3D.TextureArgument.TextureColor;
+            lDevice.TextureState[0].ColorArgument2 = Microsoft.DirectX.Direct3D.TextureArgument.Diffuse;
+            lDevice.TextureState[0].AlphaOperation = Microsoft.DirectX.Direct3D.TextureOperation.SelectArg2;
+            lDevice.TextureState[0].AlphaArgument1 = Microsoft.DirectX.Direct3D.TextureArgument.Diffuse;
+            lDevice.SetStreamSource(0, mVBuffer, 0);
+            lDevice.VertexFormat = Microsoft.DirectX.Direct3D.CustomVertex.TransformedTextured.Format;
+            // Two triangles from the four vertices in mVBuffer.
+            lDevice.DrawPrimitives(Microsoft.DirectX.Direct3D.PrimitiveType.TriangleStrip, 0, 2);
+            lDevice.SetTexture(0, lTexture);
+            mSB.Apply();
+            lDevice.RenderState.Wrap0 = lWrapCoord;
+        }
+	}
+}
