@@ -262,5 +262,13 @@ namespace EvraLix.FlipShow
 					System.Windows.Forms.DragDropEffects.Copy );
 			}
 		}
+
+		/// <summary>
+		/// Records the pressed item and the drag box around the point.
+		/// </summary>
+		private void mFileListCtrl_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			mDragBoxFromMouseDown = Util.DragBox(mFileListCtrl, e.X, e.Y, out mItemToDrag);
+		}
 	}
 }

@@ -78,6 +78,29 @@ namespace EvraLix.FlipShow
         void RenderFullScreen( [In] [MarshalAs(UnmanagedType.LPStruct)] TimedLevel pLevels );
     }
 
+    /// <summary>
+    /// Windows Media Player's levels: each array starts a 1024-byte block.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit)]
+    public struct TimedLevel
+    {
+        [FieldOffset(0)] public byte frequency0;
+        [FieldOffset(1024)] public byte frequency1;
+        [FieldOffset(2048)] public byte waveform0;
+        [FieldOffset(3072)] public byte waveform1;
+        [FieldOffset(4096)] public int state;
+        [FieldOffset(4104)] public long timestamp;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct Rect
+    {
+        public int left;
+        public int top;
+        public int right;
+        public int bottom;
+    }
+
     public interface ICanAddChildren
     {
         /// <summary>

@@ -36,6 +36,9 @@ namespace EvraLix.FlipShow {
             foreach (PlaylistItem pi in mPlaylist.Items) {
                 mChildren.Add(new PlaylistItemProgramItem(mPlaylist, this, pi));
             }
+
+            mOptionsControl.SetPlaylistProgramItem(this);
+            mOptionsControl.SetPlaylist(mPlaylist);
         }
 
 		public override void Write(XmlWriter vWriter) {

@@ -318,5 +318,13 @@ namespace EvraLix.FlipShow
 					mVerseListCtrl.DoDragDrop(new BibleVerseProgramItem(mApp.Presentation, new BibleVerse(mSelTranslation,verse)), DragDropEffects.Copy);
 			}
 		}
+
+		/// <summary>
+		/// Records the pressed item and the drag box around the point.
+		/// </summary>
+		private void mVerseListCtrl_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			mDragBoxFromMouseDown = Util.DragBox(mVerseListCtrl, e.X, e.Y, out mItemToDrag);
+		}
 	}
 }

@@ -286,10 +286,10 @@ namespace EvraLix.FlipShow
             WrapCoordinates vOldWrapState = vDevice.RenderState.Wrap0;
 
             vDevice.SetTexture(0, mTexture);
-            vDevice.TextureState[0].ColorOperation = TextureOperation.SelectArgument1;
+            vDevice.TextureState[0].ColorOperation = TextureOperation.SelectArg1;
             vDevice.TextureState[0].ColorArgument1 = TextureArgument.TextureColor;
             vDevice.TextureState[0].ColorArgument2 = TextureArgument.Current;
-            vDevice.TextureState[0].AlphaOperation = TextureOperation.SelectArgument1;
+            vDevice.TextureState[0].AlphaOperation = TextureOperation.SelectArg1;
             vDevice.TextureState[0].AlphaArgument1 = TextureArgument.TextureColor;
             
             vDevice.SetStreamSource(0, mVBuffer, 0);

@@ -240,7 +240,7 @@ namespace EvraLix.FlipShow
             this.mInfoPanel.BackColor = StanzaSlide.InfoColor;
             this.mLyricPanel.BackColor = StanzaSlide.LyricColor;
             this.mOutlinePanel.BackColor = StanzaSlide.OutlineColor;
-            this.mBackgroundSel.SetBackground((Background)StanzaSlide.SBackground);
+            this.mBackgroundSel.SetBackground((IBackground)StanzaSlide.SBackground);
 
             this.mSSPSongPath.Text = SongModule.SSPSongPath;
            

@@ -183,6 +183,23 @@ namespace EvraLix.FlipShow
 			return lBack;
 		}
 
+		/// <summary>Find the list item pressed and the drag box around the point</summary>
+		/// <param name="vList">the list pressed</param>
+		/// <param name="vX">the point's x</param>
+		/// <param name="vY">the point's y</param>
+		/// <param name="vItem">the index of the item hit, or -1</param>
+		/// <returns>a box of SystemInformation.DragSize around the point, or Rectangle.Empty where no item was hit</returns>
+		public static Rectangle DragBox(ListBox vList, int vX, int vY, out int vItem)
+		{
+			vItem = vList.IndexFromPoint(vX, vY);
+			if (vItem < 0)
+			{
+				return Rectangle.Empty;
+			}
+			Size lDragSize = SystemInformation.DragSize;
+			return new Rectangle(new Point(vX - lDragSize.Width / 2, vY - lDragSize.Height / 2), lDragSize);
+		}
+
 		#region Transitions
 		/// <summary>
 		/// A list position is the index used by CreateTransition(int). The names here must match

@@ -38,7 +38,7 @@ namespace EvraLix.FlipShow
 		public VideoBackground(Presentation vPresentation)
 		{
 			mPresentation = vPresentation;
-			Style lStyle = vPresentation.Style;
+			PresentationStyle lStyle = vPresentation.Style;
 
 			mIBuffer = new IndexBuffer(typeof(short), NumberIndices, vPresentation.D3DDevice, 0, Pool.Default);
 

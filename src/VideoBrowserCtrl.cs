@@ -211,5 +211,13 @@ namespace EvraLix.FlipShow
 				}
 			}
 		}
+
+		/// <summary>
+		/// Records the pressed item and the drag box around the point.
+		/// </summary>
+		private void mFileListCtrl_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			mDragBoxFromMouseDown = Util.DragBox(mFileListCtrl, e.X, e.Y, out mItemToDrag);
+		}
 	}
 }

@@ -58,6 +58,59 @@ namespace EvraLix.FlipShow
         private int mBufferSize;
         private int mNextCaptureOffset;
 		
+		public Visualization(Device vDevice, Guid vClassId, int vPreset)
+		{
+			mDevice = vDevice;
+			mPreset = vPreset;
+			mVis = visCreate(vClassId);
+			visSetCurrentPreset(mVis, vPreset);
+			visMediaInfo(mVis, 1, 22050, "FlipShow");
+
+			mTexture = new Microsoft.DirectX.Direct3D.Texture(vDevice, sBitmap.Width, sBitmap.Height, 1,
+				Usage.None, Format.X8R8G8B8, Pool.Managed);
+
+			// A pretransformed quad over the whole presentation.
+			PresentationStyle lStyle = FlipShow.SPresentation.Style;
+			mVBuffer = new VertexBuffer(typeof(CustomVertex.TransformedTextured), 4, vDevice,
+				Usage.None, CustomVertex.TransformedTextured.Format, Pool.Default);
+			CustomVertex.TransformedTextured[] lVerts =
+				(CustomVertex.TransformedTextured[])mVBuffer.Lock(0, LockFlags.None);
+			for (int i = 0; i < 4; i++)
+			{
+				lVerts[i].X = (i % 2) * lStyle.Width;
+				lVerts[i].Y = (i / 2) * lStyle.Height;
+				lVerts[i].Z = 0.5f;
+				lVerts[i].Rhw = 1.0f;
+				lVerts[i].Tu = i % 2;
+				lVerts[i].Tv = i / 2;
+			}
+			mVBuffer.Unlock();
+			mSB = new StateBlock(vDevice, StateBlockType.All);
+
+			mRect.right = sBitmap.Width;
+			mRect.bottom = sBitmap.Height;
+			mTimedLevel = new TimedLevel();
+			mArray = new ComplexF[FFTSize];
+			mMag = new float[FFTSize];
+
+			// 8-bit mono capture, so each byte is one sample of the waveform.
+			mCapture = new Capture();
+			mInputFormat = new WaveFormat();
+			mInputFormat.FormatTag = WaveFormatTag.Pcm;
+			mInputFormat.Channels = 1;
+			mInputFormat.BitsPerSample = 8;
+			mInputFormat.SamplesPerSecond = 22050;
+			mInputFormat.BlockAlign = 1;
+			mInputFormat.AverageBytesPerSecond = 22050;
+			mNotifySize = FFTSize * 2;
+			mBufferSize = mNotifySize * NumberRecordNotifications;
+			CaptureBufferDescription lDesc = new CaptureBufferDescription();
+			lDesc.Format = mInputFormat;
+			lDesc.BufferBytes = mBufferSize;
+			mBuffer = new CaptureBuffer(lDesc, mCapture);
+			mNextCaptureOffset = 0;
+		}
+
 		~Visualization()
 		{
 			Dispose(false);
