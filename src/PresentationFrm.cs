@@ -68,6 +68,8 @@ namespace EvraLix.FlipShow
 		private void InitializeComponent()
 		{
 			AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			// The client area is the presentation's own size, so it is not scaled to the font.
+			AutoScale = false;
 			ClientSize = new System.Drawing.Size(292, 266);
 			Name = "PresentationFrm";
 			ShowInTaskbar = false;
