@@ -36,3 +36,110 @@ namespace EvraLix.FlipShow.Tests
 		}
 	}
 }
+
+namespace EvraLix.FlipShow.Tests
+{
+	using System;
+	using System.IO;
+	using System.Windows.Forms;
+
+	[Collection("Program")]
+	public class ScriptureBrowserTests
+	{
+		private ProgramFixture mProgram;
+		private ScriptureBrowserCtrl mBrowser;
+
+		public ScriptureBrowserTests(ProgramFixture vProgram)
+		{
+			mProgram = vProgram;
+			mBrowser = vProgram.Browser<ScriptureBrowserCtrl>("Bible");
+		}
+
+		private T Ctrl<T>(string vName)
+		{
+			return ProgramFixture.Field<T>(mBrowser, vName);
+		}
+
+		/// <summary>Picks the translation, book, chapter and verse as a user does.</summary>
+		private void Pick(int vTranslation, string vBook, int vChapter, int vVerse)
+		{
+			mProgram.Ui(delegate
+			{
+				Ctrl<ComboBox>("mTranslationListCtrl").SelectedIndex = vTranslation;
+				ListBox lBooks = Ctrl<ListBox>("mBookListCtrl");
+				foreach (object lBook in lBooks.Items)
+				{
+					if (lBook.ToString() == vBook) lBooks.SelectedItem = lBook;
+				}
+				Ctrl<ListBox>("mChapterListCtrl").SelectedIndex = vChapter - 1;
+				Ctrl<ListBox>("mVerseListCtrl").SelectedIndex = vVerse - 1;
+			});
+		}
+
+		private string VerseText
+		{
+			get { return mProgram.Ui(() => Ctrl<TextBox>("mVerseTextCtrl").Text); }
+		}
+
+		[Fact]
+		public void TheTabShowsTheVersePickedInTheTranslationPicked()
+		{
+			Pick(0, "Genesis", 1, 1);
+			Assert.Equal("In the beginning God created the heaven and the earth.", VerseText);
+			Pick(0, "John", 3, 16);
+			Assert.StartsWith("For God so loved the world, that he gave his only begotten Son", VerseText);
+			Pick(4, "John", 3, 16);
+			Assert.StartsWith("For God so loved the world, that he gave his only born", VerseText);
+			Pick(0, "Genesis", 1, 1);
+		}
+
+		[Fact]
+		public void DoubleClickShowsTheVerseSlide()
+		{
+			Pick(0, "Psalms", 23, 1);
+			mProgram.Ui(() => ProgramFixture.Call(mBrowser, "mVerseListCtrl_DoubleClick", mBrowser, EventArgs.Empty));
+			BibleVerseSlide lSlide = Assert.IsType<BibleVerseSlide>(mProgram.Shown);
+			BibleVerse lVerse = ProgramFixture.Field<BibleVerse>(lSlide, "mVerse");
+			Assert.Equal("Psalms 23:1", lVerse.Reference);
+			Assert.Equal("The LORD is my shepherd; I shall not want.", lVerse.Text);
+			ProgramFixture.Wait(700);
+			mProgram.Ui(() => mProgram.App.Presentation.Blackout());
+		}
+
+		[Fact]
+		public void AVerseDraggedIntoTheRunningOrderIsSavedAndOpened()
+		{
+			mProgram.NewOrder();
+			Pick(4, "Romans", 8, 28);
+			BibleVerseProgramItem lItem = new BibleVerseProgramItem(mProgram.App.Presentation,
+				new BibleVerse(mProgram.Ui(() => (Translation)Ctrl<ComboBox>("mTranslationListCtrl").SelectedItem), "Romans 8:28"));
+			Assert.Equal(DragDropEffects.Copy, mProgram.Drop(lItem, null));
+			string lFile = Path.GetFullPath("media/verse.prgrm");
+			mProgram.Ui(() => ProgramFixture.Call(mProgram.Main, "Save", lFile));
+			mProgram.NewOrder();
+			mProgram.FileDialog(() => ProgramFixture.Call(mProgram.Main, "OnOpen"), lFile);
+
+			TreeNode lNode = mProgram.Ui(() => mProgram.Order.Nodes[0]);
+			Assert.Equal("Romans 8:28", lNode.Text);
+			mProgram.Show(lNode);
+			BibleVerse lVerse = ProgramFixture.Field<BibleVerse>(mProgram.Shown, "mVerse");
+			Assert.Equal("WEB", lVerse.Translation.SWORDName);
+			Assert.Contains("all things work together for good", lVerse.Text);
+			Pick(0, "Genesis", 1, 1);
+			mProgram.NewOrder();
+		}
+
+		[Fact]
+		public void ATranslationThatIsNotInstalledIsRefusedAndLeavesTheVerseBlank()
+		{
+			mProgram.Ui(() => mProgram.App.Presentation.BlackoutQuick());
+			string lMessage = mProgram.Message(() => Ctrl<ComboBox>("mTranslationListCtrl").SelectedIndex = 1, DialogResult.OK);
+			Assert.Equal("Unable to set translation. Please choose another translation.", lMessage);
+			mProgram.Ui(() => Ctrl<ListBox>("mVerseListCtrl").SelectedIndex = 1);
+			Assert.Equal("", VerseText);
+			mProgram.Ui(() => ProgramFixture.Call(mBrowser, "mVerseListCtrl_DoubleClick", mBrowser, EventArgs.Empty));
+			Assert.IsNotType<BibleVerseSlide>(mProgram.Shown);
+			Pick(0, "Genesis", 1, 1);
+		}
+	}
+}

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -81,7 +82,7 @@ namespace EvraLix.FlipShow.Tests
 				{
 					foreach (Form lForm in Application.OpenForms)
 					{
-						if (lForm is T && lForm.Visible && lText == null)
+						if (lForm is T && lForm.Modal && lForm.Visible && lText == null)
 						{
 							lTimer.Stop();
 							FieldInfo lMsg = lForm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -108,6 +109,72 @@ namespace EvraLix.FlipShow.Tests
 		public string Message(Action vAction, DialogResult vResult)
 		{
 			return Answer<Form>(vAction, delegate(Form vForm) { vForm.DialogResult = vResult; });
+		}
+
+		/// <summary>Answers the file dialog the action opens with the path given.</summary>
+		public void FileDialog(Action vAction, string vPath)
+		{
+			Answer<Form>(vAction, delegate(Form vForm)
+			{
+				foreach (Control lCtrl in vForm.Controls)
+				{
+					ComboBox lCombo = lCtrl as ComboBox;
+					if (lCombo != null && lCombo.DropDownStyle == ComboBoxStyle.DropDown) lCombo.Text = vPath;
+				}
+				foreach (Control lCtrl in vForm.Controls)
+				{
+					if (lCtrl is Button && (lCtrl.Text == "Open" || lCtrl.Text == "Save")) ((Button)lCtrl).PerformClick();
+				}
+			});
+		}
+
+		/// <summary>The running order.</summary>
+		public TreeView Order
+		{
+			get { return Field<TreeView>(Main, "mProgramItemListCtrl"); }
+		}
+
+		/// <summary>
+		/// Drags the item into the running order and drops it on the node given, or below the
+		/// last one; gives the effect the running order took it with.
+		/// </summary>
+		public DragDropEffects Drop(object vItem, TreeNode vOnto)
+		{
+			return Ui(delegate
+			{
+				TreeView lOrder = Order;
+				Point lPoint = vOnto == null ? new Point(4, lOrder.ClientSize.Height - 2)
+					: new Point(vOnto.Bounds.Left + 2, vOnto.Bounds.Top + 1);
+				lPoint = lOrder.PointToScreen(lPoint);
+				DragEventArgs lArgs = new DragEventArgs(new DataObject(vItem), 0, lPoint.X, lPoint.Y,
+					DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
+				Call(Main, "mProgramItemListCtrl_DragEnter", lOrder, lArgs);
+				if (lArgs.Effect != DragDropEffects.None)
+				{
+					Call(Main, "mProgramItemListCtrl_DragDrop", lOrder, lArgs);
+				}
+				return lArgs.Effect;
+			});
+		}
+
+		/// <summary>Double-clicks the node of the running order.</summary>
+		public void Show(TreeNode vNode)
+		{
+			Ui(delegate
+			{
+				Order.SelectedNode = vNode;
+				Call(Main, "mProgramItemListCtrl_DoubleClick", Order, EventArgs.Empty);
+			});
+		}
+
+		/// <summary>Clears the running order as New does, with nothing to save.</summary>
+		public void NewOrder()
+		{
+			Ui(delegate
+			{
+				SetField(Main, "mPresentationHasChanged", false);
+				Call(Main, "OnNew");
+			});
 		}
 
 		/// <summary>The slide on the presentation screen.</summary>
@@ -143,6 +210,11 @@ namespace EvraLix.FlipShow.Tests
 				if (lInfo != null) return (T)lInfo.GetValue(vTarget);
 			}
 			throw new MissingFieldException(vField);
+		}
+
+		public static void SetField(object vTarget, string vField, object vValue)
+		{
+			vTarget.GetType().GetField(vField, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(vTarget, vValue);
 		}
 
 		/// <summary>The control of the browser tab titled so.</summary>
