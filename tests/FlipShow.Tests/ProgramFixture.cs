@@ -80,16 +80,17 @@ namespace EvraLix.FlipShow.Tests
 				lTimer.Interval = 50;
 				lTimer.Tick += delegate
 				{
+					Form lDialog = null;
 					foreach (Form lForm in Application.OpenForms)
 					{
-						if (lForm is T && lForm.Modal && lForm.Visible && lText == null)
-						{
-							lTimer.Stop();
-							FieldInfo lMsg = lForm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-							lText = lMsg != null ? (string)lMsg.GetValue(lForm) : lForm.Text;
-							vAnswer((T)lForm);
-							return;
-						}
+						if (lForm.Modal && lForm.Visible) lDialog = lForm;
+					}
+					if (lDialog is T && lText == null)
+					{
+						lTimer.Stop();
+						FieldInfo lMsg = lDialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+						lText = lMsg != null ? (string)lMsg.GetValue(lDialog) : lDialog.Text;
+						vAnswer((T)lDialog);
 					}
 				};
 				lTimer.Start();
