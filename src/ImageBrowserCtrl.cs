@@ -195,7 +195,7 @@ namespace EvraLix.FlipShow
 
 				float vThumbScale = 0;
 				// Determine limiting dimension
-				if( (float)mImagePreviewCtrl.Height / (float)mImagePreviewCtrl.Width >
+				if( (float)mImagePreviewCtrl.Width / (float)mImagePreviewCtrl.Height >
 					(float)vImage.Width/(float)vImage.Height )
 				{
 					// Width is limiting dimension

@@ -182,7 +182,7 @@ namespace EvraLix.FlipShow
 
              Bitmap vB = new Bitmap(vImagePath);
              Bitmap vB2 = null;
-             if ((float)vStyle.Height / vStyle.Width > 
+             if ((float)vStyle.Width / vStyle.Height > 
                  (float)vB.Width / vB.Height)
              {
                  float vRatio = vStyle.Height / (float)vB.Height;
@@ -202,7 +202,7 @@ namespace EvraLix.FlipShow
             float vZoom = 0;
             int vXO = 0;
             int vYO = 0;
-            if ((float)vStyle.Height / vStyle.Width >
+            if ((float)vStyle.Width / vStyle.Height >
                  (float)vB2.Width / vB2.Height)
             {
                 vZoom = vStyle.Height / (float)vB2.Height;

@@ -52,7 +52,7 @@ namespace EvraLix.FlipShow
 			// One branch fills the display height and centres horizontally; the other fills the
 			// width and centres vertically. Example: an 800x600 display with 320x240 video takes
 			// the else branch, ratio 2.5, X offset 0, Y offset (600-600)/2 = 0.
-			if( ((float)lStyle.Height/lStyle.Width) > ((float)mDirectShow.Width/mDirectShow.Height))
+			if( ((float)lStyle.Width/lStyle.Height) > ((float)mDirectShow.Width/mDirectShow.Height))
 			{
 				lRatio = (float)lStyle.Height/mDirectShow.Height;
 				lXOffset = ( lStyle.Width - (int)(lRatio*mDirectShow.Width))/2;

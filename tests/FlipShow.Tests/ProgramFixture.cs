@@ -218,14 +218,18 @@ namespace EvraLix.FlipShow.Tests
 			vTarget.GetType().GetField(vField, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(vTarget, vValue);
 		}
 
-		/// <summary>The control of the browser tab titled so.</summary>
+		/// <summary>Opens the browser tab titled so and gives its control.</summary>
 		public T Browser<T>(string vTitle) where T : Control
 		{
-			foreach (SlideBrowser lBrowser in App.SlideBrowsers)
+			TabControl lTabs = Field<TabControl>(Main, "mSlideBrowserTabCtrl");
+			return Ui(delegate
 			{
-				if (lBrowser.Title == vTitle) return (T)lBrowser.Control;
-			}
-			throw new ArgumentException(vTitle);
+				foreach (TabPage lPage in lTabs.TabPages)
+				{
+					if (lPage.Text == vTitle) lTabs.SelectedTab = lPage;
+				}
+				return (T)lTabs.SelectedTab.Controls[0];
+			});
 		}
 	}
 
