@@ -122,6 +122,7 @@ void *dsCreateDirectShow(CreateTextureCallback vCreateTexture, LockTextureCallba
 	SimpleCallback vUnlockTexture, SimpleCallback vOnFinishedPlaying)
 {
 	Player *lPlayer = calloc(1, sizeof(Player));
+	av_log_set_level(AV_LOG_ERROR);
 	lPlayer->CreateTexture = vCreateTexture;
 	lPlayer->LockTexture = vLockTexture;
 	lPlayer->UnlockTexture = vUnlockTexture;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -73,6 +74,11 @@ namespace EvraLix.FlipShow.Tests
 		/// </summary>
 		public string Answer<T>(Action vAction, Action<T> vAnswer) where T : Form
 		{
+			return Answer<T>(vAction, vAnswer, f => true);
+		}
+
+		public string Answer<T>(Action vAction, Action<T> vAnswer, Func<Form, bool> vAccept) where T : Form
+		{
 			string lText = null;
 			Ui(delegate
 			{
@@ -85,7 +91,7 @@ namespace EvraLix.FlipShow.Tests
 					{
 						if (lForm.Modal && lForm.Visible) lDialog = lForm;
 					}
-					if (lDialog is T && lText == null)
+					if (lDialog is T && vAccept(lDialog) && lText == null)
 					{
 						lTimer.Stop();
 						FieldInfo lMsg = lDialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -126,7 +132,7 @@ namespace EvraLix.FlipShow.Tests
 				{
 					if (lCtrl is Button && (lCtrl.Text == "Open" || lCtrl.Text == "Save")) ((Button)lCtrl).PerformClick();
 				}
-			});
+			}, f => f.Controls.Cast<Control>().Any(c => c is Button && (c.Text == "Open" || c.Text == "Save")));
 		}
 
 		/// <summary>The running order.</summary>
@@ -156,6 +162,14 @@ namespace EvraLix.FlipShow.Tests
 				}
 				return lArgs.Effect;
 			});
+		}
+
+		/// <summary>The running order's titles, each with its children's in brackets.</summary>
+		public string OrderText()
+		{
+			Func<TreeNodeCollection, string> lText = null;
+			lText = n => string.Join(",", n.Cast<TreeNode>().Select(c => c.Text + (c.Nodes.Count > 0 ? "[" + lText(c.Nodes) + "]" : "")));
+			return Ui(() => lText(Order.Nodes));
 		}
 
 		/// <summary>Double-clicks the node of the running order.</summary>
@@ -188,6 +202,19 @@ namespace EvraLix.FlipShow.Tests
 		public static void Wait(int vMilliseconds)
 		{
 			Thread.Sleep(vMilliseconds);
+		}
+
+		/// <summary>A short test video in media/, made with ffmpeg.</summary>
+		public static string Video(string vName, int vSeconds)
+		{
+			string lPath = Path.GetFullPath("media/" + vName);
+			if (!File.Exists(lPath))
+			{
+				System.Diagnostics.Process lFfmpeg = System.Diagnostics.Process.Start("ffmpeg",
+					"-loglevel error -y -f lavfi -i testsrc=duration=" + vSeconds + ":size=160x120:rate=10 -c:v mpeg4 " + lPath);
+				lFfmpeg.WaitForExit();
+			}
+			return lPath;
 		}
 
 		public static object Call(object vTarget, string vMethod, params object[] vArgs)
