@@ -198,6 +198,16 @@ namespace EvraLix.FlipShow.Tests
 			get { return Field<ISlide>(App.Presentation, "mCurSlide"); }
 		}
 
+		/// <summary>The colour a person sees at the point of the presentation window.</summary>
+		public Color Seen(int vX, int vY)
+		{
+			object lPresenter = Field<object>(App.Presentation.D3DDevice, "mPresenter");
+			lock (Field<object>(lPresenter, "mLock"))
+			{
+				return Field<Bitmap>(lPresenter, "mFrame").GetPixel(vX, vY);
+			}
+		}
+
 		/// <summary>Waits while the render thread runs the presentation.</summary>
 		public static void Wait(int vMilliseconds)
 		{

@@ -89,7 +89,7 @@ namespace EvraLix.FlipShow.Tests
 			string[] lFiles = Directory.GetFiles("songs", "*.song");
 			Song lSaved = global::EvraLix.FlipShow.Song.CreateFromFile(Assert.Single(lFiles));
 			Assert.Equal("Public Domain", lSaved.Copyright);
-			Assert.Equal(1, lSaved.Stanzas.Count);
+			Assert.Single(lSaved.Stanzas);
 
 			Delete("Amazing Grace");
 			Assert.Empty(Directory.GetFiles("songs", "*.song"));
