@@ -1,0 +1,165 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EvraLix.FlipShow.Tests
+{
+	[Collection("Program")]
+	public class ConfigurationTests
+	{
+		private ProgramFixture mProgram;
+		private Presentation mPres;
+
+		public ConfigurationTests(ProgramFixture vProgram)
+		{
+			mProgram = vProgram;
+			mPres = vProgram.App.Presentation;
+		}
+
+		private static T Ctrl<T>(object vOwner, string vName)
+		{
+			return ProgramFixture.Field<T>(vOwner, vName);
+		}
+
+		/// <summary>Edit > Configuration, with the node titled so selected, answered by the action.</summary>
+		private void Configure(string vNode, Action<ConfigurationFrm, Control> vAnswer)
+		{
+			MenuItem lMenu = Ctrl<MenuItem>(mProgram.Main, "mConfigurationMenuItem");
+			mProgram.Answer<ConfigurationFrm>(() => lMenu.PerformClick(), f =>
+			{
+				TreeView lTree = Ctrl<TreeView>(f, "mTreeCtrl");
+				lTree.SelectedNode = lTree.Nodes.Cast<TreeNode>().Single(n => n.Text == vNode);
+				vAnswer(f, Ctrl<Panel>(f, "mPanelCtrl").Controls[0]);
+			});
+		}
+
+		private static void Ok(ConfigurationFrm vForm)
+		{
+			ProgramFixture.Call(vForm, "mOkBtn_Click", vForm, EventArgs.Empty);
+		}
+
+		/// <summary>Puts back the settings the program starts with.</summary>
+		private void Restore()
+		{
+			File.Delete(ConfigurationFrm.SettingsFile);
+			mProgram.Ui(delegate
+			{
+				mPres.Transition = new FadeTransition(mPres);
+				Playlist.STransition = new FadeTransition(mPres);
+				StanzaSlide.LyricColor = Color.White;
+				StanzaSlide.SBackground = new ParentBackground(mPres);
+				ColoredBackground lDefault = new ColoredBackground(mPres);
+				lDefault.SetColors(Color.Red, Color.White, Color.White, Color.Red);
+				mPres.DefaultBackground = lDefault;
+			});
+		}
+
+		[Fact]
+		public void OkAppliesTheSettingsAndKeepsThemAcrossARestart()
+		{
+			string[] lNodes = null;
+			Configure("General", (f, p) =>
+			{
+				lNodes = Ctrl<TreeView>(f, "mTreeCtrl").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+				Ctrl<ComboBox>(p, "mTransitionListCtrl").SelectedItem = "Split - In";
+				TreeView lTree = Ctrl<TreeView>(f, "mTreeCtrl");
+				lTree.SelectedNode = lTree.Nodes[1];
+				Ctrl<Panel>(Ctrl<Panel>(f, "mPanelCtrl").Controls[0], "mLyricPanel").BackColor = Color.Yellow;
+				Ok(f);
+			});
+			Assert.Equal(new[] { "General", "Songs", "Scriptures", "Images", "Videos" }, lNodes);
+			Assert.IsType<SplitTransition>(mPres.Transition);
+			Assert.Equal(Color.Yellow, StanzaSlide.LyricColor);
+			Assert.True(File.Exists(ConfigurationFrm.SettingsFile));
+
+			// A restart reads the settings file back.
+			mProgram.Ui(delegate
+			{
+				mPres.Transition = new FadeTransition(mPres);
+				StanzaSlide.LyricColor = Color.White;
+				new ConfigurationFrm(mProgram.App).Dispose();
+			});
+			Assert.IsType<SplitTransition>(mPres.Transition);
+			Assert.Equal(Color.Yellow, StanzaSlide.LyricColor);
+			Restore();
+		}
+
+		[Fact]
+		public void CancelDropsTheEdits()
+		{
+			Configure("General", (f, p) =>
+			{
+				Ctrl<ComboBox>(p, "mTransitionListCtrl").SelectedItem = "Rotate - Up";
+				ProgramFixture.Call(f, "mCancelBtn_Click", f, EventArgs.Empty);
+				Assert.Equal("Fade", Ctrl<ComboBox>(p, "mTransitionListCtrl").SelectedItem);
+			});
+			Assert.IsType<FadeTransition>(mPres.Transition);
+			Assert.False(File.Exists(ConfigurationFrm.SettingsFile));
+		}
+
+		/// <summary>Chooses the background type in the selector and answers its Configure dialog.</summary>
+		private static void Choose<T>(BackgroundSelCtrl vSel, string vType, Action<T> vAnswer, ProgramFixture vProgram) where T : Form
+		{
+			Ctrl<ComboBox>(vSel, "mBackgroundType").SelectedItem = vType;
+			if (vAnswer != null)
+			{
+				vProgram.Answer<T>(() => ProgramFixture.Call(vSel, "mConfigureBtn_Click", vSel, EventArgs.Empty), vAnswer);
+			}
+		}
+
+		[Fact]
+		public void ColoredImageAndParentBackgroundsAreChosenConfiguredAndShown()
+		{
+			string lPicture = Path.Combine(ImageBrowserTests.Pictures(), "wide.jpg");
+			Configure("General", (f, p) =>
+			{
+				Choose<ColoredBackgroundConfigFrm>(Ctrl<BackgroundSelCtrl>(p, "mDefaultBackgroundCtrl"), "Colored", c =>
+				{
+					foreach (string lCorner in new[] { "mTLPanel", "mTRPanel", "mBLPanel", "mBRPanel" })
+					{
+						Ctrl<Panel>(c, lCorner).BackColor = Color.Blue;
+					}
+					Ctrl<Button>(c, "mOkBtn").PerformClick();
+				}, mProgram);
+				TreeView lTree = Ctrl<TreeView>(f, "mTreeCtrl");
+				lTree.SelectedNode = lTree.Nodes[2];
+				Choose<ImageBackgroundConfigFrm>(Ctrl<BackgroundSelCtrl>(Ctrl<Panel>(f, "mPanelCtrl").Controls[0], "mBackgroundSel"), "Image", c =>
+				{
+					Ctrl<TextBox>(c, "mFilename").Text = lPicture;
+					Ctrl<Button>(c, "mOkBtn").PerformClick();
+				}, mProgram);
+				Ok(f);
+			});
+			ColoredBackground lDefault = Assert.IsType<ColoredBackground>(mPres.DefaultBackground);
+			Assert.Equal(Color.Blue, lDefault.BR);
+			Assert.Equal(lPicture, Assert.IsType<ImageBackground>(BibleVerseSlide.SBackground).Filename);
+
+			// A song's stanza stands on the Parent background, the default one; a verse on its picture.
+			Stanza lStanza = new Stanza();
+			lStanza.Lines.Add("Holy, holy, holy");
+			lStanza.Owner = new Song();
+			lStanza.Owner.Stanzas.Add(lStanza);
+			mProgram.Ui(() => mPres.ChangeSlide(new StanzaSlide(mPres, lStanza, false)));
+			Assert.IsType<ParentBackground>(mProgram.Shown.Background);
+			ProgramFixture.Wait(900);
+			Assert.Equal(Color.FromArgb(255, 0, 0, 255), mProgram.Seen(2, 470));
+
+			mProgram.Ui(() => mPres.ChangeSlide(new BibleVerseSlide(mPres, new BibleVerse(new Translation("KJV", "", "", ""), "John 11:35"), false)));
+			ProgramFixture.Wait(900);
+			Color lSeen = mProgram.Seen(2, 470);
+			Assert.True(lSeen.R < 40 && lSeen.G < 40 && lSeen.B < 40, lSeen.ToString());
+
+			Configure("Scriptures", (f, p) =>
+			{
+				Choose<Form>(Ctrl<BackgroundSelCtrl>(p, "mBackgroundSel"), "Parent", null, mProgram);
+				Ok(f);
+			});
+			Assert.IsType<ParentBackground>(BibleVerseSlide.SBackground);
+			mProgram.Ui(() => mPres.BlackoutQuick());
+			Restore();
+		}
+	}
+}
