@@ -252,12 +252,8 @@ namespace Microsoft.DirectX.Direct3D
 			}
 			if (lAlpha == 0 || lMaxX <= lMinX || lMaxY <= lMinY) return;
 			using (Graphics lGfx = Graphics.FromImage(mTarget.mBitmap))
-			using (ImageAttributes lAttr = new ImageAttributes())
+			using (ImageAttributes lAttr = Attributes(lTexture, lAlpha / 255f))
 			{
-				ColorMatrix lMatrix = new ColorMatrix();
-				lMatrix.Matrix33 = lAlpha / 255f;
-				lAttr.SetColorMatrix(lMatrix);
-				lAttr.SetWrapMode(WrapMode.TileFlipXY);
 				Bitmap lBitmap = lTexture.Bitmap;
 				lGfx.DrawImage(lBitmap, Rectangle.Round(RectangleF.FromLTRB(lMinX, lMinY, lMaxX, lMaxY)),
 					0, 0, lBitmap.Width, lBitmap.Height, GraphicsUnit.Pixel, lAttr);
@@ -272,9 +268,8 @@ namespace Microsoft.DirectX.Direct3D
 			Rectangle lRect = new Rectangle(Point.Empty, lTarget.Size);
 			Texture lTexture = mTextures[0] as Texture;
 			using (Graphics lGfx = Graphics.FromImage(lTarget))
-			using (ImageAttributes lAttr = new ImageAttributes())
+			using (ImageAttributes lAttr = Attributes(lTexture, 1f))
 			{
-				lAttr.SetWrapMode(WrapMode.TileFlipXY);
 				if (lTexture != null)
 				{
 					Bitmap lBitmap = lTexture.Bitmap;
@@ -296,6 +291,19 @@ namespace Microsoft.DirectX.Direct3D
 					lGfx.DrawImage(lCorners, lRect, 0.5f, 0.5f, 1, 1, GraphicsUnit.Pixel, lAttr);
 				}
 			}
+		}
+
+		/// <summary>Draws with the opacity given; an X8R8G8B8 texture's own alpha byte is ignored.</summary>
+		private static ImageAttributes Attributes(Texture vTexture, float vAlpha)
+		{
+			ImageAttributes lAttr = new ImageAttributes();
+			ColorMatrix lMatrix = new ColorMatrix();
+			bool lOpaque = vTexture != null && vTexture.GetLevelDescription(0).Format == Format.X8R8G8B8;
+			lMatrix.Matrix33 = lOpaque ? 0 : vAlpha;
+			lMatrix.Matrix43 = lOpaque ? vAlpha : 0;
+			lAttr.SetColorMatrix(lMatrix);
+			lAttr.SetWrapMode(WrapMode.TileFlipXY);
+			return lAttr;
 		}
 
 		private static int ToByte(float vValue)

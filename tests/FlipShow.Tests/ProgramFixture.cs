@@ -208,6 +208,32 @@ namespace EvraLix.FlipShow.Tests
 			}
 		}
 
+		/// <summary>What a person sees on the presentation window now.</summary>
+		public Bitmap Seen()
+		{
+			object lPresenter = Field<object>(App.Presentation.D3DDevice, "mPresenter");
+			lock (Field<object>(lPresenter, "mLock"))
+			{
+				return (Bitmap)Field<Bitmap>(lPresenter, "mFrame").Clone();
+			}
+		}
+
+		/// <summary>Whether the presentation window changes over the time given.</summary>
+		public bool Moving(int vMilliseconds)
+		{
+			using (Bitmap lBefore = Seen())
+			{
+				Wait(vMilliseconds);
+				using (Bitmap lAfter = Seen())
+				{
+					for (int y = 0; y < lBefore.Height; y += 4)
+						for (int x = 0; x < lBefore.Width; x += 4)
+							if (lBefore.GetPixel(x, y) != lAfter.GetPixel(x, y)) return true;
+				}
+			}
+			return false;
+		}
+
 		/// <summary>Waits while the render thread runs the presentation.</summary>
 		public static void Wait(int vMilliseconds)
 		{
@@ -221,7 +247,7 @@ namespace EvraLix.FlipShow.Tests
 			if (!File.Exists(lPath))
 			{
 				System.Diagnostics.Process lFfmpeg = System.Diagnostics.Process.Start("ffmpeg",
-					"-loglevel error -y -f lavfi -i testsrc=duration=" + vSeconds + ":size=160x120:rate=10 -c:v mpeg4 " + lPath);
+					"-loglevel error -y -f lavfi -i testsrc=duration=" + vSeconds + ":size=160x120:rate=10:decimals=1 -c:v mpeg4 " + lPath);
 				lFfmpeg.WaitForExit();
 			}
 			return lPath;
