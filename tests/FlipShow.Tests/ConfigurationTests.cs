@@ -49,7 +49,7 @@ namespace EvraLix.FlipShow.Tests
 			{
 				mPres.Transition = new FadeTransition(mPres);
 				Playlist.STransition = new FadeTransition(mPres);
-				StanzaSlide.LyricColor = Color.White;
+				StanzaSlide.LyricColor = Color.FromArgb(255, 0, 255, 0);
 				StanzaSlide.SBackground = new ParentBackground(mPres);
 				ColoredBackground lDefault = new ColoredBackground(mPres);
 				lDefault.SetColors(Color.Red, Color.White, Color.White, Color.Red);
@@ -61,6 +61,8 @@ namespace EvraLix.FlipShow.Tests
 		public void OkAppliesTheSettingsAndKeepsThemAcrossARestart()
 		{
 			string[] lNodes = null;
+			string lFolder = ImageBrowserTests.Pictures();
+			ImageModule lImages = mProgram.App.Modules.Cast<IModule>().OfType<ImageModule>().Single();
 			Configure("General", (f, p) =>
 			{
 				lNodes = Ctrl<TreeView>(f, "mTreeCtrl").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
@@ -68,6 +70,8 @@ namespace EvraLix.FlipShow.Tests
 				TreeView lTree = Ctrl<TreeView>(f, "mTreeCtrl");
 				lTree.SelectedNode = lTree.Nodes[1];
 				Ctrl<Panel>(Ctrl<Panel>(f, "mPanelCtrl").Controls[0], "mLyricPanel").BackColor = Color.Yellow;
+				lTree.SelectedNode = lTree.Nodes[3];
+				Ctrl<ListBox>(Ctrl<Panel>(f, "mPanelCtrl").Controls[0], "mDirectoryListCtrl").Items.Add(lFolder);
 				Ok(f);
 			});
 			Assert.Equal(new[] { "General", "Songs", "Scriptures", "Images", "Videos" }, lNodes);
@@ -80,11 +84,18 @@ namespace EvraLix.FlipShow.Tests
 			{
 				mPres.Transition = new FadeTransition(mPres);
 				StanzaSlide.LyricColor = Color.White;
+				lImages.ClearDirectoryList();
 				new ConfigurationFrm(mProgram.App).Dispose();
 			});
 			Assert.IsType<SplitTransition>(mPres.Transition);
 			Assert.Equal(Color.Yellow, StanzaSlide.LyricColor);
+			Assert.Equal(lFolder, lImages.GetDirectory(0));
 			Restore();
+			mProgram.Ui(delegate
+			{
+				lImages.ClearDirectoryList();
+				lImages.UpdateSettings();
+			});
 		}
 
 		[Fact]

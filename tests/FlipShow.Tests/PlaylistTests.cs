@@ -139,7 +139,7 @@ namespace EvraLix.FlipShow.Tests
 			PlaylistProgramItem lItem = NewPlaylist("Loop");
 			mProgram.Ui(() => Ctrl<CheckBox>(Options(Node(0, -1)), "mLoopCheckBox").Checked = true);
 			mProgram.Show(Node(0, -1));
-			ProgramFixture.Wait(5500);
+			ProgramFixture.Wait(5000);
 			Assert.IsType<PlaylistSlide>(mProgram.Shown);
 			Playlist lPlaylist = ProgramFixture.Field<Playlist>(lItem, "mPlaylist");
 			Assert.Equal("wide.jpg", ((ProgramItem)ProgramFixture.Field<PlaylistItem>(lPlaylist, "mCurrentItem").ProgItem).Title);
