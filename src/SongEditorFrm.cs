@@ -338,11 +338,11 @@ namespace EvraLix.FlipShow
             //Save Stanza
             if (mCurStanza != null)
             {
-                string vBreakString = "\r";
+                string vBreakString = "\n";
                 char[] vChars = vBreakString.ToCharArray(); 
                 mCurStanza.Lines.Clear();
                 foreach (string vLine in mStanzaBox.Text.Split(vChars))
-                    mCurStanza.Lines.Add(vLine.TrimStart((char)'\n'));
+                    mCurStanza.Lines.Add(vLine.TrimEnd((char)'\r'));
             }        
         }
 

@@ -71,7 +71,8 @@ namespace EvraLix.FlipShow.Tests
 		[Fact]
 		public void SongsAreCreatedEditedAndDeletedInTheSongsFolder()
 		{
-			Assert.Null(Create("Amazing Grace", "Amazing grace\r\nHow sweet the sound", "Twas grace"));
+			// Lines typed with Enter, which gives "\n" here.
+			Assert.Null(Create("Amazing Grace", "Amazing grace\nHow sweet the sound", "Twas grace"));
 			Assert.True(File.Exists("songs/AmazingGrace.song"));
 			Assert.Contains("Amazing Grace", Listed("mSongTreeCtrl"));
 			TreeNode lNode = mProgram.Ui(() => Ctrl<TreeView>(mBrowser, "mSongTreeCtrl").Nodes[0]);
