@@ -24,21 +24,9 @@ namespace EvraLix.FlipShow.Tests
 			return ProgramFixture.Field<T>(vOwner, vName);
 		}
 
-		/// <summary>Edit > Configuration, with the node titled so selected, answered by the action.</summary>
-		private void Configure(string vNode, Action<ConfigurationFrm, Control> vAnswer)
-		{
-			MenuItem lMenu = Ctrl<MenuItem>(mProgram.Main, "mConfigurationMenuItem");
-			mProgram.Answer<ConfigurationFrm>(() => lMenu.PerformClick(), f =>
-			{
-				TreeView lTree = Ctrl<TreeView>(f, "mTreeCtrl");
-				lTree.SelectedNode = lTree.Nodes.Cast<TreeNode>().Single(n => n.Text == vNode);
-				vAnswer(f, Ctrl<Panel>(f, "mPanelCtrl").Controls[0]);
-			});
-		}
-
 		private static void Ok(ConfigurationFrm vForm)
 		{
-			ProgramFixture.Call(vForm, "mOkBtn_Click", vForm, EventArgs.Empty);
+			ProgramFixture.Ok(vForm);
 		}
 
 		/// <summary>Puts back the settings the program starts with.</summary>
@@ -63,7 +51,7 @@ namespace EvraLix.FlipShow.Tests
 			string[] lNodes = null;
 			string lFolder = ImageBrowserTests.Pictures();
 			ImageModule lImages = mProgram.App.Modules.Cast<IModule>().OfType<ImageModule>().Single();
-			Configure("General", (f, p) =>
+			mProgram.Configure("General", (f, p) =>
 			{
 				lNodes = Ctrl<TreeView>(f, "mTreeCtrl").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
 				Ctrl<ComboBox>(p, "mTransitionListCtrl").SelectedItem = "Split - In";
@@ -101,7 +89,7 @@ namespace EvraLix.FlipShow.Tests
 		[Fact]
 		public void CancelDropsTheEdits()
 		{
-			Configure("General", (f, p) =>
+			mProgram.Configure("General", (f, p) =>
 			{
 				Ctrl<ComboBox>(p, "mTransitionListCtrl").SelectedItem = "Rotate - Up";
 				ProgramFixture.Call(f, "mCancelBtn_Click", f, EventArgs.Empty);
@@ -111,37 +99,27 @@ namespace EvraLix.FlipShow.Tests
 			Assert.False(File.Exists(ConfigurationFrm.SettingsFile));
 		}
 
-		/// <summary>Chooses the background type in the selector and answers its Configure dialog.</summary>
-		private static void Choose<T>(BackgroundSelCtrl vSel, string vType, Action<T> vAnswer, ProgramFixture vProgram) where T : Form
-		{
-			Ctrl<ComboBox>(vSel, "mBackgroundType").SelectedItem = vType;
-			if (vAnswer != null)
-			{
-				vProgram.Answer<T>(() => ProgramFixture.Call(vSel, "mConfigureBtn_Click", vSel, EventArgs.Empty), vAnswer);
-			}
-		}
-
 		[Fact]
 		public void ColoredImageAndParentBackgroundsAreChosenConfiguredAndShown()
 		{
 			string lPicture = Path.Combine(ImageBrowserTests.Pictures(), "wide.jpg");
-			Configure("General", (f, p) =>
+			mProgram.Configure("General", (f, p) =>
 			{
-				Choose<ColoredBackgroundConfigFrm>(Ctrl<BackgroundSelCtrl>(p, "mDefaultBackgroundCtrl"), "Colored", c =>
+				mProgram.Choose<ColoredBackgroundConfigFrm>(Ctrl<BackgroundSelCtrl>(p, "mDefaultBackgroundCtrl"), "Colored", c =>
 				{
 					foreach (string lCorner in new[] { "mTLPanel", "mTRPanel", "mBLPanel", "mBRPanel" })
 					{
 						Ctrl<Panel>(c, lCorner).BackColor = Color.Blue;
 					}
 					Ctrl<Button>(c, "mOkBtn").PerformClick();
-				}, mProgram);
+				});
 				TreeView lTree = Ctrl<TreeView>(f, "mTreeCtrl");
 				lTree.SelectedNode = lTree.Nodes[2];
-				Choose<ImageBackgroundConfigFrm>(Ctrl<BackgroundSelCtrl>(Ctrl<Panel>(f, "mPanelCtrl").Controls[0], "mBackgroundSel"), "Image", c =>
+				mProgram.Choose<ImageBackgroundConfigFrm>(Ctrl<BackgroundSelCtrl>(Ctrl<Panel>(f, "mPanelCtrl").Controls[0], "mBackgroundSel"), "Image", c =>
 				{
 					Ctrl<TextBox>(c, "mFilename").Text = lPicture;
 					Ctrl<Button>(c, "mOkBtn").PerformClick();
-				}, mProgram);
+				});
 				Ok(f);
 			});
 			ColoredBackground lDefault = Assert.IsType<ColoredBackground>(mPres.DefaultBackground);
@@ -163,9 +141,9 @@ namespace EvraLix.FlipShow.Tests
 			Color lSeen = mProgram.Seen(2, 470);
 			Assert.True(lSeen.R < 40 && lSeen.G < 40 && lSeen.B < 40, lSeen.ToString());
 
-			Configure("Scriptures", (f, p) =>
+			mProgram.Configure("Scriptures", (f, p) =>
 			{
-				Choose<Form>(Ctrl<BackgroundSelCtrl>(p, "mBackgroundSel"), "Parent", null, mProgram);
+				mProgram.Choose<Form>(Ctrl<BackgroundSelCtrl>(p, "mBackgroundSel"), "Parent", null);
 				Ok(f);
 			});
 			Assert.IsType<ParentBackground>(BibleVerseSlide.SBackground);

@@ -135,6 +135,34 @@ namespace EvraLix.FlipShow.Tests
 			}, f => f.Controls.Cast<Control>().Any(c => c is Button && (c.Text == "Open" || c.Text == "Save")));
 		}
 
+		/// <summary>Edit > Configuration, with the node titled so selected, answered by the action.</summary>
+		public void Configure(string vNode, Action<ConfigurationFrm, Control> vAnswer)
+		{
+			MenuItem lMenu = Field<MenuItem>(Main, "mConfigurationMenuItem");
+			Answer<ConfigurationFrm>(() => lMenu.PerformClick(), f =>
+			{
+				TreeView lTree = Field<TreeView>(f, "mTreeCtrl");
+				lTree.SelectedNode = lTree.Nodes.Cast<TreeNode>().Single(n => n.Text == vNode);
+				vAnswer(f, Field<Panel>(f, "mPanelCtrl").Controls[0]);
+			});
+		}
+
+		/// <summary>The configuration's OK.</summary>
+		public static void Ok(ConfigurationFrm vForm)
+		{
+			Call(vForm, "mOkBtn_Click", vForm, EventArgs.Empty);
+		}
+
+		/// <summary>Chooses the background type in the selector and answers its Configure dialog.</summary>
+		public void Choose<T>(BackgroundSelCtrl vSel, string vType, Action<T> vAnswer) where T : Form
+		{
+			Field<ComboBox>(vSel, "mBackgroundType").SelectedItem = vType;
+			if (vAnswer != null)
+			{
+				Answer<T>(() => Call(vSel, "mConfigureBtn_Click", vSel, EventArgs.Empty), vAnswer);
+			}
+		}
+
 		/// <summary>The running order.</summary>
 		public TreeView Order
 		{

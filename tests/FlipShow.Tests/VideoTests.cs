@@ -84,15 +84,10 @@ namespace EvraLix.FlipShow.Tests
 		/// <summary>Sets the default background through Edit > Configuration > General.</summary>
 		private void DefaultBackground<T>(string vType, Action<T> vAnswer) where T : Form
 		{
-			MenuItem lMenu = Ctrl<MenuItem>(mProgram.Main, "mConfigurationMenuItem");
-			mProgram.Answer<ConfigurationFrm>(() => lMenu.PerformClick(), f =>
+			mProgram.Configure("General", (f, p) =>
 			{
-				TreeView lTree = Ctrl<TreeView>(f, "mTreeCtrl");
-				lTree.SelectedNode = lTree.Nodes[0];
-				BackgroundSelCtrl lSel = Ctrl<BackgroundSelCtrl>(Ctrl<Panel>(f, "mPanelCtrl").Controls[0], "mDefaultBackgroundCtrl");
-				Ctrl<ComboBox>(lSel, "mBackgroundType").SelectedItem = vType;
-				mProgram.Answer<T>(() => ProgramFixture.Call(lSel, "mConfigureBtn_Click", lSel, EventArgs.Empty), vAnswer);
-				ProgramFixture.Call(f, "mOkBtn_Click", f, EventArgs.Empty);
+				mProgram.Choose<T>(Ctrl<BackgroundSelCtrl>(p, "mDefaultBackgroundCtrl"), vType, vAnswer);
+				ProgramFixture.Ok(f);
 			});
 			File.Delete(ConfigurationFrm.SettingsFile);
 		}
