@@ -43,15 +43,13 @@ namespace EvraLix.FlipShow.Tests
 	using System.IO;
 	using System.Windows.Forms;
 
-	[Collection("Program")]
-	public class ScriptureBrowserTests
+	public class ScriptureBrowserTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
 		private ScriptureBrowserCtrl mBrowser;
 
 		public ScriptureBrowserTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
 			mBrowser = vProgram.Browser<ScriptureBrowserCtrl>("Bible");
 		}
 

@@ -7,21 +7,11 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class ConfigurationTests
+	public class ConfigurationTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
-		private Presentation mPres;
-
 		public ConfigurationTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
-			mPres = vProgram.App.Presentation;
-		}
-
-		private static T Ctrl<T>(object vOwner, string vName)
-		{
-			return ProgramFixture.Field<T>(vOwner, vName);
 		}
 
 		private static void Ok(ConfigurationFrm vForm)

@@ -9,15 +9,13 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class ImageBrowserTests
+	public class ImageBrowserTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
 		private ImageBrowserCtrl mBrowser;
 
 		public ImageBrowserTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
 			mBrowser = vProgram.Browser<ImageBrowserCtrl>("Images");
 		}
 

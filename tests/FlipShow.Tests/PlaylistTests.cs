@@ -7,21 +7,11 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class PlaylistTests
+	public class PlaylistTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
-		private Presentation mPres;
-
 		public PlaylistTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
-			mPres = vProgram.App.Presentation;
-		}
-
-		private T Ctrl<T>(object vOwner, string vName)
-		{
-			return ProgramFixture.Field<T>(vOwner, vName);
 		}
 
 		private TreeNode Node(int vIndex, int vChild)

@@ -6,16 +6,11 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class PresentationTests
+	public class PresentationTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
-		private Presentation mPres;
-
 		public PresentationTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
-			mPres = vProgram.App.Presentation;
 		}
 
 		private ImageSlide Picture()

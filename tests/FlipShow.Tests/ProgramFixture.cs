@@ -324,6 +324,26 @@ namespace EvraLix.FlipShow.Tests
 		}
 	}
 
+	/// <summary>A test of the running program.</summary>
+	[Collection("Program")]
+	public abstract class ProgramTest
+	{
+		protected ProgramFixture mProgram;
+		protected Presentation mPres;
+
+		protected ProgramTest(ProgramFixture vProgram)
+		{
+			mProgram = vProgram;
+			mPres = vProgram.App.Presentation;
+		}
+
+		/// <summary>The control, or other field, of the owner named so.</summary>
+		protected static T Ctrl<T>(object vOwner, string vName)
+		{
+			return ProgramFixture.Field<T>(vOwner, vName);
+		}
+	}
+
 	[CollectionDefinition("Program")]
 	public class ProgramCollection : ICollectionFixture<ProgramFixture>
 	{

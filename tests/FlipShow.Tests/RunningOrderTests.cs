@@ -5,16 +5,11 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class RunningOrderTests
+	public class RunningOrderTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
-		private Presentation mPres;
-
 		public RunningOrderTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
-			mPres = vProgram.App.Presentation;
 		}
 
 		private ImageProgramItem Image(string vName)

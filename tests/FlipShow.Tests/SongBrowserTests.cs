@@ -6,23 +6,16 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class SongBrowserTests
+	public class SongBrowserTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
 		private SongBrowserCtrl mBrowser;
 		private SongModule mModule;
 
 		public SongBrowserTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
 			mBrowser = vProgram.Browser<SongBrowserCtrl>("Songs");
 			mModule = ProgramFixture.Field<SongModule>(mBrowser, "mSongModule");
-		}
-
-		private T Ctrl<T>(object vOwner, string vName)
-		{
-			return ProgramFixture.Field<T>(vOwner, vName);
 		}
 
 		/// <summary>Fills the song editor and presses Save; gives the message it shows, if any.</summary>

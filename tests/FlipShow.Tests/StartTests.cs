@@ -5,14 +5,11 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class StartTests
+	public class StartTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
-
 		public StartTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
 		}
 
 		[Fact]

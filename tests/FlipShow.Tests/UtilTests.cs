@@ -6,14 +6,11 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class UtilTests
+	public class UtilTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
-
 		public UtilTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
 		}
 
 		[Fact]

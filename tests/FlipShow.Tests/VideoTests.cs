@@ -6,21 +6,11 @@ using Xunit;
 
 namespace EvraLix.FlipShow.Tests
 {
-	[Collection("Program")]
-	public class VideoTests
+	public class VideoTests : ProgramTest
 	{
-		private ProgramFixture mProgram;
-		private Presentation mPres;
-
 		public VideoTests(ProgramFixture vProgram)
+			: base(vProgram)
 		{
-			mProgram = vProgram;
-			mPres = vProgram.App.Presentation;
-		}
-
-		private static T Ctrl<T>(object vOwner, string vName)
-		{
-			return ProgramFixture.Field<T>(vOwner, vName);
 		}
 
 		/// <summary>Waits, at most the time given, until the screen is blacked out.</summary>
