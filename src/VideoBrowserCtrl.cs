@@ -201,7 +201,7 @@ namespace EvraLix.FlipShow
 					try
 					{
 						// The drag payload is a VideoProgramItem, whose slide is multi-use.
-						this.mFileListCtrl.DoDragDrop( new VideoProgramItem( this.mApp.Presentation, mFileListCtrl.Items[mItemToDrag] as string, GetFilePath( mItemToDrag)), DragDropEffects.Move);
+						this.mFileListCtrl.DoDragDrop( new VideoProgramItem( this.mApp.Presentation, mFileListCtrl.Items[mItemToDrag] as string, GetFilePath( mItemToDrag)), DragDropEffects.Copy);
 					}
 					catch(Exception lException)
 					{
