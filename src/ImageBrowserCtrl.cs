@@ -198,12 +198,12 @@ namespace EvraLix.FlipShow
 				if( (float)mImagePreviewCtrl.Width / (float)mImagePreviewCtrl.Height >
 					(float)vImage.Width/(float)vImage.Height )
 				{
-					// Width is limiting dimension
+					// Height is limiting dimension
 					vThumbScale = (float)mImagePreviewCtrl.Height / (float)vImage.Height;
 				}
 				else
 				{
-					// Height is limiting dimension
+					// Width is limiting dimension
 					vThumbScale = (float)mImagePreviewCtrl.Width / (float)vImage.Width;
 				}
 
