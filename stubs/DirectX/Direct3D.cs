@@ -18,37 +18,36 @@ using System.Windows.Forms;
 
 namespace Microsoft.DirectX.Direct3D
 {
-	public enum DeviceType { Hardware = 1, Reference = 2 }
-	[Flags] public enum CreateFlags { SoftwareVertexProcessing = 0x20, HardwareVertexProcessing = 0x40 }
-	public enum SwapEffect { Discard = 1, Flip = 2, Copy = 3 }
-	public enum PresentInterval { Default = 0, One = 1, Immediate = unchecked((int)0x80000000) }
-	public enum DepthFormat { Unknown = 0, D16 = 80 }
+	public enum DeviceType { Hardware = 1 }
+	[Flags] public enum CreateFlags { HardwareVertexProcessing = 0x40 }
+	public enum SwapEffect { Discard = 1 }
+	public enum PresentInterval { One = 1 }
+	public enum DepthFormat { D16 = 80 }
 	public enum BackBufferType { Mono = 0 }
 	[Flags] public enum Usage { None = 0, RenderTarget = 1, Dynamic = 0x200 }
-	public enum Pool { Default = 0, Managed = 1, SystemMemory = 2 }
-	public enum Format { Unknown = 0, A8R8G8B8 = 21, X8R8G8B8 = 22 }
-	[Flags] public enum LockFlags { None = 0, ReadOnly = 0x10, Discard = 0x2000 }
-	[Flags] public enum ClearFlags { Target = 1, ZBuffer = 2, Stencil = 4 }
+	public enum Pool { Default = 0, Managed = 1 }
+	public enum Format { A8R8G8B8 = 21, X8R8G8B8 = 22 }
+	[Flags] public enum LockFlags { None = 0, Discard = 0x2000 }
+	[Flags] public enum ClearFlags { Target = 1, ZBuffer = 2 }
 	public enum PrimitiveType { TriangleList = 4, TriangleStrip = 5 }
-	public enum TextureOperation { Disable = 1, SelectArg1 = 2, SelectArg2 = 3, Modulate = 4 }
+	public enum TextureOperation { SelectArg1 = 2, SelectArg2 = 3, Modulate = 4 }
 	public enum TextureArgument { Diffuse = 0, Current = 1, TextureColor = 2, TFactor = 3 }
-	public enum Blend { Zero = 1, One = 2, SourceAlpha = 5, InvSourceAlpha = 6 }
+	public enum Blend { One = 2, SourceAlpha = 5, InvSourceAlpha = 6 }
 	public enum BlendOperation { Add = 1 }
 	public enum Cull { None = 1, Clockwise = 2, CounterClockwise = 3 }
-	public enum Compare { Never = 1, Less = 2, Equal = 3, LessEqual = 4 }
-	[Flags] public enum WrapCoordinates { None = 0, Zero = 1, One = 2 }
+	public enum Compare { Less = 2, LessEqual = 4 }
+	[Flags] public enum WrapCoordinates { None = 0 }
 	public enum StateBlockType { All = 1 }
 	[Flags] public enum ShaderFlags { None = 0 }
 	[Flags] public enum FX { None = 0 }
 	[Flags] public enum VertexFormats { None = 0, Position = 2, Transformed = 4, Diffuse = 0x40, Texture1 = 0x100 }
-	public enum DeclarationType { Float1 = 0, Float2 = 1, Float3 = 2, Float4 = 3, Unused = 17 }
+	public enum DeclarationType { Float2 = 1, Float4 = 3, Unused = 17 }
 	public enum DeclarationMethod { Default = 0 }
 	public enum DeclarationUsage { Position = 0, TextureCoordinate = 5, Color = 10 }
-	[Flags] public enum DrawTextFormat { None = 0, Center = 1, WordBreak = 0x10, NoClip = 0x100 }
+	[Flags] public enum DrawTextFormat { Center = 1, WordBreak = 0x10, NoClip = 0x100 }
 
 	public class AdapterInformation
 	{
-		public int Adapter;
 	}
 
 	public class AdapterListCollection
@@ -386,8 +385,6 @@ namespace Microsoft.DirectX.Direct3D
 	public struct SurfaceDescription
 	{
 		public Format Format;
-		public int Width;
-		public int Height;
 	}
 
 	/// <summary>A texture is a 32-bit bitmap over its own pixels.</summary>
@@ -428,8 +425,6 @@ namespace Microsoft.DirectX.Direct3D
 		{
 			SurfaceDescription lDesc = new SurfaceDescription();
 			lDesc.Format = mFormat;
-			lDesc.Width = Bitmap.Width;
-			lDesc.Height = Bitmap.Height;
 			return lDesc;
 		}
 
