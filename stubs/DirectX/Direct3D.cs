@@ -81,7 +81,7 @@ namespace Microsoft.DirectX.Direct3D
 	}
 
 	/// <summary>A GDI+ bitmap that is drawn to or shown.</summary>
-	public class Surface : IDisposable
+	public class Surface
 	{
 		internal Bitmap mBitmap;
 		private Graphics mGraphics;
@@ -99,8 +99,6 @@ namespace Microsoft.DirectX.Direct3D
 			if (mGraphics != null) mGraphics.Dispose();
 			mGraphics = null;
 		}
-
-		public void Dispose() {}
 	}
 
 	/// <summary>Shows a back buffer in a window, painted on the window's own thread.</summary>
@@ -151,7 +149,7 @@ namespace Microsoft.DirectX.Direct3D
 		}
 	}
 
-	public class Device : IDisposable
+	public class Device
 	{
 		private WindowPresenter mPresenter;
 		private Surface mBackBuffer;
@@ -309,12 +307,10 @@ namespace Microsoft.DirectX.Direct3D
 		{
 			return (int)Math.Round(Math.Max(0f, Math.Min(1f, vValue)) * 255);
 		}
-
-		public void Dispose() {}
 	}
 
 	/// <summary>A second back buffer shown in its own window.</summary>
-	public class SwapChain : IDisposable
+	public class SwapChain
 	{
 		private WindowPresenter mPresenter;
 		private Surface mBackBuffer;
@@ -328,7 +324,6 @@ namespace Microsoft.DirectX.Direct3D
 
 		public Surface GetBackBuffer(int backBuffer, BackBufferType backBufferType) { return mBackBuffer; }
 		public void Present() { mPresenter.Present(mBackBuffer.mBitmap); }
-		public void Dispose() {}
 	}
 
 	public class RenderStateManager
@@ -587,11 +582,10 @@ namespace Microsoft.DirectX.Direct3D
 			new VertexElement(255, 0, DeclarationType.Unused, DeclarationMethod.Default, DeclarationUsage.Position, 0);
 	}
 
-	public class VertexDeclaration : IDisposable
+	public class VertexDeclaration
 	{
 		internal VertexElement[] Elements;
 		public VertexDeclaration(Device device, VertexElement[] elements) { Elements = elements; }
-		public void Dispose() {}
 	}
 
 	public struct Macro {}
@@ -599,7 +593,7 @@ namespace Microsoft.DirectX.Direct3D
 	public class EffectPool {}
 
 	/// <summary>An effect file is read and kept; it has one pass and its parameters are accepted.</summary>
-	public class Effect : IDisposable
+	public class Effect
 	{
 		private string mSource;
 
@@ -618,7 +612,6 @@ namespace Microsoft.DirectX.Direct3D
 		public void BeginPass(int pass) {}
 		public void EndPass() {}
 		public void End() {}
-		public void Dispose() {}
 	}
 
 	public class Sprite {}
