@@ -68,13 +68,13 @@ namespace EvraLix.FlipShow
 			mTreeCtrl.AfterSelect += new TreeViewEventHandler(this.mTreeCtrl_AfterSelect);
 
 			mPanelCtrl.Location = new Point(156, 8);
-			mPanelCtrl.Size = new Size(360, 328);
+			mPanelCtrl.Size = new Size(400, 328);
 
-			lOkBtn.Location = new Point(360, 344);
+			lOkBtn.Location = new Point(400, 344);
 			lOkBtn.Text = "OK";
 			lOkBtn.Click += new EventHandler(this.mOkBtn_Click);
 
-			lCancelBtn.Location = new Point(441, 344);
+			lCancelBtn.Location = new Point(481, 344);
 			lCancelBtn.Text = "Cancel";
 			lCancelBtn.Click += new EventHandler(this.mCancelBtn_Click);
 
@@ -84,7 +84,7 @@ namespace EvraLix.FlipShow
 			Controls.Add(lCancelBtn);
 			AcceptButton = lOkBtn;
 			CancelButton = lCancelBtn;
-			ClientSize = new Size(524, 376);
+			ClientSize = new Size(564, 376);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

@@ -186,9 +186,9 @@ namespace EvraLix.FlipShow
 			try
 			{
 				// Free the old image
-				if( mImagePreviewCtrl.BackgroundImage != null )
+				if( mImagePreviewCtrl.Image != null )
 				{
-					mImagePreviewCtrl.BackgroundImage.Dispose();
+					mImagePreviewCtrl.Image.Dispose();
 				}
 
 				Bitmap vImage = new Bitmap( GetSelectedFilePath() );
@@ -212,7 +212,7 @@ namespace EvraLix.FlipShow
 			}
 			catch
 			{
-				mImagePreviewCtrl.BackgroundImage = null;
+				mImagePreviewCtrl.Image = null;
 			}
 		}
 

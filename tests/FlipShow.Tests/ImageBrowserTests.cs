@@ -68,6 +68,7 @@ namespace EvraLix.FlipShow.Tests
 			Assert.Equal(new float[] { 80, 0, 560, 480 }, new[] { lQuad[0].X, lQuad[0].Y, lQuad[3].X, lQuad[3].Y });
 
 			mProgram.Ui(() => lFiles.SelectedIndex = 0);
+			Assert.Null(mProgram.Ui(() => Ctrl<PictureBox>("mImagePreviewCtrl").Image));
 			string lMessage = mProgram.Message(() => ProgramFixture.Call(mBrowser, "mFileListCtrl_DoubleClick", lFiles, EventArgs.Empty), DialogResult.OK);
 			Assert.Equal("Unable to create slide, image could be too big or of an unrecognized file type", lMessage);
 
