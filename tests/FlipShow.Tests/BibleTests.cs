@@ -53,30 +53,25 @@ namespace EvraLix.FlipShow.Tests
 			mBrowser = vProgram.Browser<ScriptureBrowserCtrl>("Bible");
 		}
 
-		private T Ctrl<T>(string vName)
-		{
-			return ProgramFixture.Field<T>(mBrowser, vName);
-		}
-
 		/// <summary>Picks the translation, book, chapter and verse as a user does.</summary>
 		private void Pick(int vTranslation, string vBook, int vChapter, int vVerse)
 		{
 			mProgram.Ui(delegate
 			{
-				Ctrl<ComboBox>("mTranslationListCtrl").SelectedIndex = vTranslation;
-				ListBox lBooks = Ctrl<ListBox>("mBookListCtrl");
+				Ctrl<ComboBox>(mBrowser, "mTranslationListCtrl").SelectedIndex = vTranslation;
+				ListBox lBooks = Ctrl<ListBox>(mBrowser, "mBookListCtrl");
 				foreach (object lBook in lBooks.Items)
 				{
 					if (lBook.ToString() == vBook) lBooks.SelectedItem = lBook;
 				}
-				Ctrl<ListBox>("mChapterListCtrl").SelectedIndex = vChapter - 1;
-				Ctrl<ListBox>("mVerseListCtrl").SelectedIndex = vVerse - 1;
+				Ctrl<ListBox>(mBrowser, "mChapterListCtrl").SelectedIndex = vChapter - 1;
+				Ctrl<ListBox>(mBrowser, "mVerseListCtrl").SelectedIndex = vVerse - 1;
 			});
 		}
 
 		private string VerseText
 		{
-			get { return mProgram.Ui(() => Ctrl<TextBox>("mVerseTextCtrl").Text); }
+			get { return mProgram.Ui(() => Ctrl<TextBox>(mBrowser, "mVerseTextCtrl").Text); }
 		}
 
 		[Fact]
@@ -110,7 +105,7 @@ namespace EvraLix.FlipShow.Tests
 			mProgram.NewOrder();
 			Pick(4, "Romans", 8, 28);
 			BibleVerseProgramItem lItem = new BibleVerseProgramItem(mProgram.App.Presentation,
-				new BibleVerse(mProgram.Ui(() => (Translation)Ctrl<ComboBox>("mTranslationListCtrl").SelectedItem), "Romans 8:28"));
+				new BibleVerse(mProgram.Ui(() => (Translation)Ctrl<ComboBox>(mBrowser, "mTranslationListCtrl").SelectedItem), "Romans 8:28"));
 			Assert.Equal(DragDropEffects.Copy, mProgram.Drop(lItem, null));
 			string lFile = Path.GetFullPath("media/verse.prgrm");
 			mProgram.Ui(() => ProgramFixture.Call(mProgram.Main, "Save", lFile));
@@ -131,9 +126,9 @@ namespace EvraLix.FlipShow.Tests
 		public void ATranslationThatIsNotInstalledIsRefusedAndLeavesTheVerseBlank()
 		{
 			mProgram.Ui(() => mProgram.App.Presentation.BlackoutQuick());
-			string lMessage = mProgram.Message(() => Ctrl<ComboBox>("mTranslationListCtrl").SelectedIndex = 1, DialogResult.OK);
+			string lMessage = mProgram.Message(() => Ctrl<ComboBox>(mBrowser, "mTranslationListCtrl").SelectedIndex = 1, DialogResult.OK);
 			Assert.Equal("Unable to set translation. Please choose another translation.", lMessage);
-			mProgram.Ui(() => Ctrl<ListBox>("mVerseListCtrl").SelectedIndex = 1);
+			mProgram.Ui(() => Ctrl<ListBox>(mBrowser, "mVerseListCtrl").SelectedIndex = 1);
 			Assert.Equal("", VerseText);
 			mProgram.Ui(() => ProgramFixture.Call(mBrowser, "mVerseListCtrl_DoubleClick", mBrowser, EventArgs.Empty));
 			Assert.IsNotType<BibleVerseSlide>(mProgram.Shown);

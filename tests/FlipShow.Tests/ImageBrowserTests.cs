@@ -19,11 +19,6 @@ namespace EvraLix.FlipShow.Tests
 			mBrowser = vProgram.Browser<ImageBrowserCtrl>("Images");
 		}
 
-		private T Ctrl<T>(string vName)
-		{
-			return ProgramFixture.Field<T>(mBrowser, vName);
-		}
-
 		/// <summary>A folder of pictures added in the Images panel, its files listed.</summary>
 		public static string Pictures()
 		{
@@ -46,17 +41,17 @@ namespace EvraLix.FlipShow.Tests
 				ProgramFixture.Field<ListBox>(lPanel, "mDirectoryListCtrl").Items.Add(lFolder);
 				lPanel.UpdateSetings();
 			});
-			TreeView lTree = Ctrl<TreeView>("mDirectoryTreeCtrl");
+			TreeView lTree = Ctrl<TreeView>(mBrowser, "mDirectoryTreeCtrl");
 			Assert.Equal(new[] { Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), lFolder },
 				mProgram.Ui(() => lTree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
 
-			ListBox lFiles = Ctrl<ListBox>("mFileListCtrl");
+			ListBox lFiles = Ctrl<ListBox>(mBrowser, "mFileListCtrl");
 			mProgram.Ui(() => lTree.SelectedNode = lTree.Nodes[1]);
 			Assert.Equal(new[] { "broken.png", "square.png", "wide.jpg" }, mProgram.Ui(() => lFiles.Items.Cast<string>().ToArray()));
 
 			mProgram.Ui(() => lFiles.SelectedIndex = 1);
-			Image lThumb = mProgram.Ui(() => Ctrl<PictureBox>("mImagePreviewCtrl").Image);
-			Size lBox = mProgram.Ui(() => Ctrl<PictureBox>("mImagePreviewCtrl").Size);
+			Image lThumb = mProgram.Ui(() => Ctrl<PictureBox>(mBrowser, "mImagePreviewCtrl").Image);
+			Size lBox = mProgram.Ui(() => Ctrl<PictureBox>(mBrowser, "mImagePreviewCtrl").Size);
 			Assert.Equal(Math.Min(lBox.Width, lBox.Height), lThumb.Width);
 			Assert.Equal(lThumb.Width, lThumb.Height);
 
@@ -68,7 +63,7 @@ namespace EvraLix.FlipShow.Tests
 			Assert.Equal(new float[] { 80, 0, 560, 480 }, new[] { lQuad[0].X, lQuad[0].Y, lQuad[3].X, lQuad[3].Y });
 
 			mProgram.Ui(() => lFiles.SelectedIndex = 0);
-			Assert.Null(mProgram.Ui(() => Ctrl<PictureBox>("mImagePreviewCtrl").Image));
+			Assert.Null(mProgram.Ui(() => Ctrl<PictureBox>(mBrowser, "mImagePreviewCtrl").Image));
 			string lMessage = mProgram.Message(() => ProgramFixture.Call(mBrowser, "mFileListCtrl_DoubleClick", lFiles, EventArgs.Empty), DialogResult.OK);
 			Assert.Equal("Unable to create slide, image could be too big or of an unrecognized file type", lMessage);
 
