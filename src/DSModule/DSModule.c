@@ -187,9 +187,7 @@ void dsStop(Player *vPlayer)
 
 void dsSetPosition(Player *vPlayer, int vPos)
 {
-	int lRunning = vPlayer->Running;
 	Seek(vPlayer, vPos);
-	vPlayer->Running = lRunning;
 }
 
 /* Shows the frame that is due; at the end it starts again when looping, else reports the end once. */

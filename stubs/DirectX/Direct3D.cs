@@ -592,17 +592,13 @@ namespace Microsoft.DirectX.Direct3D
 	public class Include {}
 	public class EffectPool {}
 
-	/// <summary>An effect file is read and kept; it has one pass and its parameters are accepted.</summary>
+	/// <summary>An effect file must exist; it has one pass and its parameters are accepted.</summary>
 	public class Effect
 	{
-		private string mSource;
-
-		private Effect(string vSource) { mSource = vSource; }
-
 		public static Effect FromFile(Device device, string sourceDataFile, Macro[] preprocessorDefines, Include includeFile, ShaderFlags flags, EffectPool pool)
 		{
 			if (!File.Exists(sourceDataFile)) throw new DirectXException("Error in the application: " + sourceDataFile);
-			return new Effect(File.ReadAllText(sourceDataFile));
+			return new Effect();
 		}
 
 		public string Technique { get; set; }
