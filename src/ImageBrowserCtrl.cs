@@ -167,12 +167,13 @@ namespace EvraLix.FlipShow
 				// Files must be read in different batches due to limitation of C# DirectoryInfo
 				foreach( string vFormat in vSupportedFormats )
 				{
-					// Results are not deduplicated. The list is Sorted, so entries end up in name
-					// order regardless of pattern.
+					// A file that two patterns match (*.tif also finds .tiff) is listed once. The list
+					// is Sorted, so entries end up in name order regardless of pattern.
 					FileInfo[] vFiles = vDirInfo.GetFiles( vFormat );
 					foreach( FileInfo vFile in vFiles )
 					{
-						mFileListCtrl.Items.Add( vFile.Name );
+						if( !mFileListCtrl.Items.Contains( vFile.Name ) )
+							mFileListCtrl.Items.Add( vFile.Name );
 					}
 				}
 			}

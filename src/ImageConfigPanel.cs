@@ -41,6 +41,7 @@ namespace EvraLix.FlipShow
 				{
 					components.Dispose();
 				}
+				mDirBrowser.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -143,10 +143,11 @@ namespace EvraLix.FlipShow
         {
             foreach (string format in e.Data.GetFormats())
             {
-                // Type.GetType returns null for a format name that is not a loadable type name.
+                // Type.GetType returns null for a format name that is not a loadable type name,
+                // such as a file or text dragged from another program.
                 Type t = Type.GetType(format);
-                if (t.IsSubclassOf(typeof(ChildProgramItem)) ||
-                    t.IsSubclassOf(typeof(ParentProgramItem)))
+                if (t != null && (t.IsSubclassOf(typeof(ChildProgramItem)) ||
+                    t.IsSubclassOf(typeof(ParentProgramItem))))
                 {
                     e.Effect = DragDropEffects.Copy;
                     return;
@@ -176,8 +177,8 @@ namespace EvraLix.FlipShow
                 foreach (string format in e.Data.GetFormats())
                 {
                     Type t = Type.GetType(format);
-                    if (t.IsSubclassOf(typeof(ChildProgramItem)) ||
-                    t.IsSubclassOf(typeof(ParentProgramItem)))
+                    if (t != null && (t.IsSubclassOf(typeof(ChildProgramItem)) ||
+                    t.IsSubclassOf(typeof(ParentProgramItem))))
                     {
                         item = (ProgramItem)e.Data.GetData(format);
                         break;
@@ -752,10 +753,26 @@ namespace EvraLix.FlipShow
                     // fetched.
                     xml_reader.XmlResolver = null;
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(xml_reader);
+                    try
+                    {
+                        doc.Load(xml_reader);
+                    }
+                    catch (XmlException)
+                    {
+                        // A file that is not well-formed leaves the running order as it was.
+                        MessageBox.Show("Error loading program.");
+                        return;
+                    }
+                    finally
+                    {
+                        input.Close();
+                    }
                     // The first child of the document is taken as the ProgramList element.
                     XmlNode programming_node = doc.ChildNodes[0];
+                    // Offers to save the order being replaced, as New does.
+                    this.OnNew();
                     this.mProgramItemListCtrl.Nodes.Clear();
+                    bool loaded = true;
                     foreach (XmlNode item_node in programming_node.ChildNodes)
                     {
                         ProgramItem item = ProgramItem.LoadElement(item_node, null);
@@ -764,8 +781,10 @@ namespace EvraLix.FlipShow
                             MessageBox.Show("Error loading program.");
                             // Loading stops at the first item that fails; items read so far stay
                             // in the tree.
+                            loaded = false;
                             break;
                         }
+                        item.TitleChanged += new EventHandler(this.ProgramItem_TitleChanged);
                         TreeNode node = new TreeNode(item.Title);
                         node.Tag = item;
                         if (item is ParentProgramItem)
@@ -780,8 +799,9 @@ namespace EvraLix.FlipShow
                         }
                         this.mProgramItemListCtrl.Nodes.Add(node);
                     }
-                    this.mProgramFilename = fileDlg.FileName;
-                    input.Close();
+                    // A file read only in part keeps no name, so Save asks for one instead of
+                    // writing the shorter order over it.
+                    this.mProgramFilename = loaded ? fileDlg.FileName : null;
                 }
                 this.mApp.Presentation.Blackout();
             }

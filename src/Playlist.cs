@@ -240,6 +240,12 @@ namespace EvraLix.FlipShow {
                 GoToNextSlide();
             }
             mItems.Remove(vItem);
+            // With no next item to move to (the last of a playlist that does not loop, or the
+            // only one), the removed item leaves the screen as well.
+            if (mCurrentItem == vItem) {
+                mCurrentItem.Slide.OnTransitionOut();
+                mCurrentItem = null;
+            }
             mMutex.ReleaseMutex();
         }
 	}

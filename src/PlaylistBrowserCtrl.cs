@@ -129,7 +129,7 @@ namespace EvraLix.FlipShow {
 			Type t;
 			foreach (String s in vArgs.Data.GetFormats()) {
 				t = Type.GetType(s);
-				if (t.IsSubclassOf(typeof(ChildProgramItem))) {
+				if (t != null && t.IsSubclassOf(typeof(ChildProgramItem))) {
 					vArgs.Effect = DragDropEffects.Copy;
 					return;
 				}
@@ -147,7 +147,7 @@ namespace EvraLix.FlipShow {
 				Type t;
 				foreach (String s in vArgs.Data.GetFormats()) {
 					t = Type.GetType(s);
-					if (t.IsSubclassOf(typeof(ChildProgramItem))) {
+					if (t != null && t.IsSubclassOf(typeof(ChildProgramItem))) {
 						pi = (ProgramItem) vArgs.Data.GetData(s);
 						break;
 					}
@@ -165,6 +165,7 @@ namespace EvraLix.FlipShow {
 				AddPlaylist(frm.PlaylistName);
 				mPlaylistListCtrl.SelectedItem = frm.PlaylistName;
 			}
+			frm.Dispose();
 		}
 
 		/// <summary>

@@ -21,6 +21,7 @@ namespace EvraLix.FlipShow {
                 mTimeBar.Enabled = false;
             }
             else {
+                mTimeBar.Enabled = true;
                 // Track bar positions 0 to 20 map to (v+1)*2 seconds, a range of 2 to 42. This
                 // line is the inverse mapping, e.g. 10 s gives position 4.
                 mTimeBar.Value = (mItem.SlideLength / 2) - 1;

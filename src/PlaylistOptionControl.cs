@@ -132,12 +132,11 @@ namespace EvraLix.FlipShow
         }
 
         /// <summary>
-        /// Only an empty box is rejected here; a whitespace-only name trims to empty and passes the
-        /// character check.
+        /// An empty box, or one of spaces only, is rejected here.
         /// </summary>
         private void MNameCtrlValidating( object sender, CancelEventArgs e )
         {
-            if ( mNameCtrl.Text.Length == 0 )
+            if ( mNameCtrl.Text.Trim().Length == 0 )
             {
                 MessageBox.Show("Please enter a name", "Error");
                 e.Cancel = true;

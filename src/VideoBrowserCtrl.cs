@@ -205,8 +205,7 @@ namespace EvraLix.FlipShow
 					}
 					catch(Exception lException)
 					{
-						MessageBox.Show(mFileListCtrl.Items.Count.ToString());
-						MessageBox.Show(mItemToDrag.ToString());
+						MessageBox.Show("Unable to drag the video: " + lException.Message);
 					}
 				}
 			}

@@ -43,6 +43,7 @@ namespace EvraLix.FlipShow
 				{
 					components.Dispose();
 				}
+				mDirBrowser.Dispose();
 			}
 			base.Dispose( disposing );
 		}

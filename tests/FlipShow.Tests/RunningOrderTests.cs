@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -55,6 +56,53 @@ namespace EvraLix.FlipShow.Tests
 			mProgram.Show(Node(1));
 			Assert.IsType<ImageSlide>(mProgram.Shown);
 			ProgramFixture.Wait(700);
+			mProgram.NewOrder();
+		}
+
+		[Fact]
+		public void TextDraggedFromAnotherProgramIsRefused()
+		{
+			foreach (Control lTarget in new Control[] { mProgram.Main, mProgram.Browser<PlaylistBrowserCtrl>("Playlists") })
+			{
+				DragEventArgs lArgs = new DragEventArgs(new DataObject(DataFormats.Text, "Amazing grace"), 0, 0, 0,
+					DragDropEffects.Copy, DragDropEffects.Copy);
+				string lHandler = lTarget is MainFrm ? "mProgramItemListCtrl_DragEnter" : "mPlaylistCtrl_DragEnter";
+				mProgram.Ui(() => ProgramFixture.Call(lTarget, lHandler, lTarget, lArgs));
+				Assert.Equal(DragDropEffects.None, lArgs.Effect);
+			}
+		}
+
+		/// <summary>File > Open of the file; the message it shows is answered so and returned.</summary>
+		private string Open(string vFile, DialogResult vAnswer)
+		{
+			string lMessage = null;
+			mProgram.FileDialog(() => lMessage = mProgram.Answer<Form>(() => ProgramFixture.Call(mProgram.Main, "OnOpen"),
+				f => f.DialogResult = vAnswer, f => !f.Controls.Cast<Control>().Any(c => c.Text == "Open")), vFile);
+			return lMessage;
+		}
+
+		[Fact]
+		public void OpenAsksToSaveAndKeepsTheOrderOrTheFileWhenItCannotReadThem()
+		{
+			string lFile = Path.GetFullPath("media/open.prgrm");
+			mProgram.NewOrder();
+			mProgram.Drop(Image("square.png"), null);
+			mProgram.FileDialog(() => ProgramFixture.Call(mProgram.Main, "OnSaveAs"), lFile);
+			mProgram.Drop(Image("wide.jpg"), null);
+			Assert.Equal("The current program has unsaved changes, would you like to save your changes?", Open(lFile, DialogResult.No));
+			Assert.Equal("square.png", mProgram.OrderText());
+
+			string lBroken = Path.GetFullPath("media/broken.prgrm");
+			File.WriteAllText(lBroken, "<ProgramList><EvraLix.FlipShow.ImageProgramItem>");
+			Assert.Equal("Error loading program.", Open(lBroken, DialogResult.OK));
+			Assert.Equal("square.png", mProgram.OrderText());
+
+			// An item that can't be read: Save asks for a name instead of writing over the file.
+			string lPart = Path.GetFullPath("media/part.prgrm");
+			File.WriteAllText(lPart, File.ReadAllText(lFile).Replace("<ProgramList>", "<ProgramList><System.String />"));
+			Assert.Equal("Error loading program.", Open(lPart, DialogResult.OK));
+			mProgram.FileDialog(() => ProgramFixture.Call(mProgram.Main, "OnSave"), Path.GetFullPath("media/part2.prgrm"));
+			Assert.Contains("square.png", File.ReadAllText(lPart));
 			mProgram.NewOrder();
 		}
 
