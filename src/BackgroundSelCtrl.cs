@@ -62,6 +62,7 @@ namespace EvraLix.FlipShow
 
 		public void SetBackground(IBackground vBackground)
 		{
+			FreeBackground();
 			if (vBackground == null)
 			{
 				mBackground = null;
@@ -170,6 +171,7 @@ namespace EvraLix.FlipShow
 					lBack.SetColors(lConfigFrm.TLColor, lConfigFrm.TRColor,
 									lConfigFrm.BLColor, lConfigFrm.BRColor);
 				}
+				lConfigFrm.Dispose();
 			}
 			else if (mBackground is ImageBackground)
 			{
@@ -179,6 +181,7 @@ namespace EvraLix.FlipShow
 				{
 					lBack.Filename = lConfigFrm.Filename;
 				}
+				lConfigFrm.Dispose();
 			}
 			else if (mBackground is VideoBackground)
 			{
@@ -188,6 +191,7 @@ namespace EvraLix.FlipShow
 				{
 					lBack.Filename = lConfigFrm.Filename;
 				}
+				lConfigFrm.Dispose();
 			}
 			else if (mBackground is VisualizationBackground) 
 			{
@@ -199,6 +203,7 @@ namespace EvraLix.FlipShow
 				{
 					lBack.SetVisualization(lConfigFrm.ClassId, lConfigFrm.Preset);
 				}
+				lConfigFrm.Dispose();
 			}
 			else
 			{
@@ -217,6 +222,7 @@ namespace EvraLix.FlipShow
 				// previous settings.
 				if (!(mBackground is ParentBackground))
 				{
+					FreeBackground();
 					mBackground = new ParentBackground(mPresentation);
 				}
 			}
@@ -224,6 +230,7 @@ namespace EvraLix.FlipShow
 			{
 				if (!(mBackground is ColoredBackground))
 				{
+					FreeBackground();
 					mBackground = new ColoredBackground(mPresentation);
 				}
 			}
@@ -231,6 +238,7 @@ namespace EvraLix.FlipShow
 			{
 				if (!(mBackground is ImageBackground))
 				{
+					FreeBackground();
 					mBackground = new ImageBackground(mPresentation);
 				}
 			}
@@ -238,6 +246,7 @@ namespace EvraLix.FlipShow
 			{
 				if (!(mBackground is VideoBackground))
 				{
+					FreeBackground();
 					mBackground = new VideoBackground(mPresentation);
 				}
 			}
@@ -245,6 +254,7 @@ namespace EvraLix.FlipShow
 			{
 				if (!(mBackground is VisualizationBackground))
 				{
+					FreeBackground();
 					mBackground = new VisualizationBackground(mPresentation.D3DDevice);
 				}
 			}
@@ -262,6 +272,17 @@ namespace EvraLix.FlipShow
 			else
 			{
 				mConfigureBtn.Enabled = true;
+			}
+		}
+
+		/// <summary>
+		/// Frees the control's own copy before another takes its place; no one else holds it.
+		/// </summary>
+		private void FreeBackground()
+		{
+			if (mBackground is IDisposable)
+			{
+				(mBackground as IDisposable).Dispose();
 			}
 		}
 

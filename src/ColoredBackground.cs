@@ -8,7 +8,7 @@ namespace EvraLix.FlipShow
 	/// <summary>
 	/// Summary description for ColoredBackground.
 	/// </summary>
-	public class ColoredBackground : IBackground, ICloneable
+	public class ColoredBackground : IBackground, ICloneable, IDisposable
 	{
 		#region Private Constants
 		
@@ -138,6 +138,16 @@ namespace EvraLix.FlipShow
 			mVertexDecl = new VertexDeclaration(mPresentation.D3DDevice, elements);
 		}
 		#endregion
+
+		/// <summary>
+		/// Frees the buffers and the declaration; the one that drops the background calls it.
+		/// </summary>
+		public void Dispose()
+		{
+			mIBuffer.Dispose();
+			mVBuffer.Dispose();
+			mVertexDecl.Dispose();
+		}
 				
 		#region IBackground Members
 		/// <summary>

@@ -167,7 +167,8 @@ namespace EvraLix.FlipShow
 					// texture and the screen restored afterwards; the texture is cleared to
 					// transparent black first so only this frame's slide shows.
 					Surface surface = mDevice.GetRenderTarget(0);
-					mDevice.SetRenderTarget(0, mFadeoutTexture.GetSurfaceLevel(0));
+					Surface outLevel = mFadeoutTexture.GetSurfaceLevel(0);
+					mDevice.SetRenderTarget(0, outLevel);
 					mDevice.Clear (ClearFlags.Target, Color.FromArgb(0,0,0,0),1.0f, 0);
 					
 					
@@ -177,6 +178,8 @@ namespace EvraLix.FlipShow
 					mOldSlide.Render();
 					
 					mDevice.SetRenderTarget (0, surface);
+					outLevel.Dispose();
+					surface.Dispose();
 					
 					CustomVertex.TransformedColoredTextured [] verts = (CustomVertex.TransformedColoredTextured [])mVBuffer.Lock(0,0);
 					// Alpha is truncated to a whole byte and written into the top eight bits of
@@ -212,7 +215,8 @@ namespace EvraLix.FlipShow
 				if(mFadein)
 				{
 					Surface surface = mDevice.GetRenderTarget(0);
-					mDevice.SetRenderTarget(0, mFadeinTexture.GetSurfaceLevel(0));
+					Surface inLevel = mFadeinTexture.GetSurfaceLevel(0);
+					mDevice.SetRenderTarget(0, inLevel);
 					mDevice.Clear (ClearFlags.Target, Color.FromArgb(0,0,0,0),1.0f, 0);
 
 					if(backgroundEqual)
@@ -221,6 +225,8 @@ namespace EvraLix.FlipShow
 					mNewSlide.Render();
 
 					mDevice.SetRenderTarget (0, surface);
+					inLevel.Dispose();
+					surface.Dispose();
 					
 					CustomVertex.TransformedColoredTextured [] verts = (CustomVertex.TransformedColoredTextured [])mVBuffer.Lock(0,0);
 					UInt32 alphaval = (UInt32)mFadeinAlpha;

@@ -266,7 +266,13 @@ namespace EvraLix.FlipShow
 				// Load the texture
 				try
 				{
-					// On any load failure both fields are cleared, so Render draws nothing.
+					// On any load failure both fields are cleared, so Render draws nothing. The
+					// texture of the file before is freed first.
+					if (mTexture != null)
+					{
+						mTexture.Dispose();
+						mTexture = null;
+					}
 					mTexture = TextureLoader.FromFile(mPresentation.D3DDevice, value);
 					mFilename = String.Copy(value);
 				}

@@ -57,98 +57,108 @@ namespace EvraLix.FlipShow
 		public void Render()
 		{
             mMutex.WaitOne(); // Protect against race conds
-
-			D3DDevice mDevice = mPresFrm.D3DDevice;
-
-			long vNewTicks = System.DateTime.Now.Ticks;
-            if (mPreviewSlide != null)
+            try
             {
-                mPreviewSlide.Background.Update();
-                mPreviewSlide.Update();
-            }
 
-            if (mPreviewSlide != null && mPreviewSlide is IDynamicSlide)
-            {
-                IDynamicSlide vDS = mPreviewSlide as IDynamicSlide;
-                if (vDS.IsFinished)
-                    ChangePreviewSlide(mBlackoutSlide);
-            }
+				D3DDevice mDevice = mPresFrm.D3DDevice;
 
-            if (mPreviewEnabled 
-                && (vNewTicks - mOldPreviewTicks) >= 1800000L)
-            {
-                Surface vSurf = mDevice.GetRenderTarget(0);
-                mDevice.SetRenderTarget(0, mPreviewControl.BackBuffer);
-
-                mDevice.BeginScene();
+				long vNewTicks = System.DateTime.Now.Ticks;
+                if (mPreviewSlide != null)
                 {
-                    mDevice.Clear(ClearFlags.Target, Color.FromArgb(0x00, 0, 0, 0), 1.0f, 0);
-
-                    if (mPreviewSlide != null)
-                    {
-                        mPreviewSlide.Background.Render(mBGEffect);
-                        mPreviewSlide.Render();
-                    }
+                    mPreviewSlide.Background.Update();
+                    mPreviewSlide.Update();
                 }
-                mDevice.EndScene();
-                mPreviewControl.Present();
-                mDevice.SetRenderTarget(0, vSurf);
 
-                mOldPreviewTicks = vNewTicks;
-            }
+                if (mPreviewSlide != null && mPreviewSlide is IDynamicSlide)
+                {
+                    IDynamicSlide vDS = mPreviewSlide as IDynamicSlide;
+                    if (vDS.IsFinished)
+                        ChangePreviewSlide(mBlackoutSlide);
+                }
+
+                if (mPreviewEnabled 
+                    && (vNewTicks - mOldPreviewTicks) >= 1800000L)
+                {
+                    Surface vSurf = mDevice.GetRenderTarget(0);
+                    mDevice.SetRenderTarget(0, mPreviewControl.BackBuffer);
+
+                    mDevice.BeginScene();
+                    {
+                        mDevice.Clear(ClearFlags.Target, Color.FromArgb(0x00, 0, 0, 0), 1.0f, 0);
+
+                        if (mPreviewSlide != null)
+                        {
+                            mPreviewSlide.Background.Render(mBGEffect);
+                            mPreviewSlide.Render();
+                        }
+                    }
+                    mDevice.EndScene();
+                    mPreviewControl.Present();
+                    mDevice.SetRenderTarget(0, vSurf);
+                    vSurf.Dispose();
+
+                    mOldPreviewTicks = vNewTicks;
+                }
 
 
-            // Do fps based limit on rendering
-            if ((vNewTicks - mOldTicks) < 300000L)
-            {
-                mMutex.ReleaseMutex();
-                return;
-            }
-            mOldTicks = vNewTicks;
+                // Do fps based limit on rendering
+                if ((vNewTicks - mOldTicks) < 300000L)
+                {
+                    mMutex.ReleaseMutex();
+                    return;
+                }
+                mOldTicks = vNewTicks;
 
 
-            if (mDevice == null)
-            {
-                mMutex.ReleaseMutex();
-                return;
-            }
-            if (mCurTransition.Active)
-			{
-                mCurTransition.Update();
-			}
-			else
-			{
-                mCurSlide.Background.Update();
-                mCurSlide.Update();
-			}
+                if (mDevice == null)
+                {
+                    mMutex.ReleaseMutex();
+                    return;
+                }
+                if (mCurTransition.Active)
+				{
+                    mCurTransition.Update();
+				}
+				else if (mCurSlide != null)
+				{
+                    mCurSlide.Background.Update();
+                    mCurSlide.Update();
+				}
 
-            if (mCurSlide != null && mCurSlide is IDynamicSlide)
-            {
-                IDynamicSlide vDS = mCurSlide as IDynamicSlide;
-                if (vDS.IsFinished)
-                    ChangeMainSlide(mBlackoutSlide);
-            }            
+                if (mCurSlide != null && mCurSlide is IDynamicSlide)
+                {
+                    IDynamicSlide vDS = mCurSlide as IDynamicSlide;
+                    if (vDS.IsFinished)
+                        ChangeMainSlide(mBlackoutSlide);
+                }            
 			
-			mDevice.BeginScene();
-            mDevice.Clear(ClearFlags.Target | ClearFlags.ZBuffer,
-                Color.Black, 1.0f, 0);
+				mDevice.BeginScene();
+                mDevice.Clear(ClearFlags.Target | ClearFlags.ZBuffer,
+                    Color.Black, 1.0f, 0);
 
-			mDevice.RenderState.ZBufferEnable = false;
-			mDevice.RenderState.ZBufferFunction = Compare.Less;
-			mDevice.RenderState.ZBufferWriteEnable = false;
+				mDevice.RenderState.ZBufferEnable = false;
+				mDevice.RenderState.ZBufferFunction = Compare.Less;
+				mDevice.RenderState.ZBufferWriteEnable = false;
 
-			if (mCurTransition.Active)
-			{
-                mCurTransition.Render();
-			}
-			else
-			{
-                mCurSlide.Background.Render(mBGEffect);
-                mCurSlide.Render();
-			}
-			mDevice.EndScene();
-			mDevice.Present();
-            mMutex.ReleaseMutex();
+				if (mCurTransition.Active)
+				{
+                    mCurTransition.Render();
+				}
+				else if (mCurSlide != null)
+				{
+                    mCurSlide.Background.Render(mBGEffect);
+                    mCurSlide.Render();
+				}
+				mDevice.EndScene();
+				mDevice.Present();
+                mMutex.ReleaseMutex();
+            }
+            catch
+            {
+                // A frame that fails frees the mutex, so the other threads are not left waiting.
+                mMutex.ReleaseMutex();
+                throw;
+            }
 		}
 
 		public void Blackout()
@@ -265,6 +275,11 @@ namespace EvraLix.FlipShow
                 mMutex.WaitOne();
                 value.InCount = mBlackoutSlide.Background.InCount;
                 mBlackoutSlide.Background.InCount = 0;
+                // The background replaced is no longer drawn, so its resources are freed.
+                if (mBlackoutSlide.Background is IDisposable)
+                {
+                    (mBlackoutSlide.Background as IDisposable).Dispose();
+                }
                 mBlackoutSlide.Background = value;
                 mMutex.ReleaseMutex();
 			}
@@ -277,6 +292,10 @@ namespace EvraLix.FlipShow
                 mMutex.WaitOne();
                 value.InCount = mDefaultBackground.InCount;
                 mDefaultBackground.InCount = 0;
+                if (mDefaultBackground is IDisposable)
+                {
+                    (mDefaultBackground as IDisposable).Dispose();
+                }
                 mDefaultBackground = value;
                 mMutex.ReleaseMutex();
 			}

@@ -303,7 +303,8 @@ namespace EvraLix.FlipShow
 				// restored around it; the texture is cleared to transparent black first so only
 				// the slide's own pixels appear on the quad.
 				Surface surface = mDevice.GetRenderTarget(0);
-				mDevice.SetRenderTarget(0, mTransitionoutTexture.GetSurfaceLevel(0));
+				Surface outLevel = mTransitionoutTexture.GetSurfaceLevel(0);
+				mDevice.SetRenderTarget(0, outLevel);
 				mDevice.Clear(ClearFlags.Target, Color.FromArgb(0,0,0,0), 1.0f, 0);
 				
 				if(backgroundEqual)
@@ -312,6 +313,8 @@ namespace EvraLix.FlipShow
 				mOldSlide.Render();
 				
 				mDevice.SetRenderTarget(0, surface);
+				outLevel.Dispose();
+				surface.Dispose();
 				
 				mDevice.SetStreamSource (0, mVBuffer, 0);
 				mDevice.VertexFormat = CustomVertex.PositionTextured.Format;
@@ -320,7 +323,8 @@ namespace EvraLix.FlipShow
 				mDevice.SetTexture(0, null);
 
 				Surface surface2 = mDevice.GetRenderTarget(0);
-				mDevice.SetRenderTarget(0, mTransitioninTexture.GetSurfaceLevel(0));
+				Surface inLevel = mTransitioninTexture.GetSurfaceLevel(0);
+				mDevice.SetRenderTarget(0, inLevel);
 				mDevice.Clear(ClearFlags.Target, Color.FromArgb(0,0,0,0), 1.0f, 0);
 				
 				
@@ -330,6 +334,8 @@ namespace EvraLix.FlipShow
 				mNewSlide.Render();
 				
 				mDevice.SetRenderTarget(0, surface2);
+				inLevel.Dispose();
+				surface2.Dispose();
 				
 				// The new slide's quad is drawn with the opposite cull mode so only its side
 				// facing away at the start shows, and the other quad hides once it turns away;

@@ -335,6 +335,7 @@ namespace EvraLix.FlipShow
             {
                 mVBuffer.Dispose(); ;
                 mTexture.Dispose();
+                mSB.Dispose();
             }
             mDisposed = true;
         }
@@ -344,7 +345,8 @@ namespace EvraLix.FlipShow
 
         private VertexBuffer mVBuffer;
         private StateBlock mSB;
-        private ColoredBackground sBackground;
+        // One all-black background, shared by every image slide.
+        private static ColoredBackground sBackground;
 
         private Int32 mInCount = 0;
         private Boolean mMultiUse = false;

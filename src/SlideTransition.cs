@@ -103,21 +103,27 @@ namespace EvraLix.FlipShow
 				bool UseOldBG = true;
 				// When both slides share a background it is updated once and not moved with either
 				// slide.
-				if ( mOldSlide.Background == mNewSlide.Background )
+				if ( mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background )
 				{
 					mOldSlide.Background.Update();
 					UseOldBG = false;
 				}
-				if ( UseOldBG )
+				if ( mTransitionout )
 				{
-					mOldSlide.Background.Update();
+					if ( UseOldBG )
+					{
+						mOldSlide.Background.Update();
+					}
+					mOldSlide.Update();
 				}
-				mOldSlide.Update();
-				if ( UseOldBG )
+				if ( mTransitionin )
 				{
-					mNewSlide.Background.Update();
+					if ( UseOldBG )
+					{
+						mNewSlide.Background.Update();
+					}
+					mNewSlide.Update();
 				}
-				mNewSlide.Update();
 			}
 		}
 		public void Render()
@@ -127,7 +133,7 @@ namespace EvraLix.FlipShow
 				bool UseOldBG = true;
 				// A shared background is drawn once straight to the screen so it stays still, and
 				// only the slides themselves slide.
-				if ( mOldSlide.Background == mNewSlide.Background )
+				if ( mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background )
 				{
 					mOldSlide.Background.Render(mPresentation.BGEffect);
 					UseOldBG = false;
@@ -153,7 +159,8 @@ namespace EvraLix.FlipShow
 					// The slide is drawn into an offscreen texture first so the whole picture,
 					// including its own background, can be moved as one quad.
 					Microsoft.DirectX.Direct3D.Surface OldTarget = mDevice.GetRenderTarget(0);
-					mDevice.SetRenderTarget( 0, mTransitionoutTexture.GetSurfaceLevel(0) );
+					Microsoft.DirectX.Direct3D.Surface OutLevel = mTransitionoutTexture.GetSurfaceLevel(0);
+					mDevice.SetRenderTarget( 0, OutLevel );
 					mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
 					if ( UseOldBG )
 					{
@@ -161,6 +168,8 @@ namespace EvraLix.FlipShow
 					}
 					mOldSlide.Render();
 					mDevice.SetRenderTarget( 0, OldTarget );
+					OutLevel.Dispose();
+					OldTarget.Dispose();
 
 					mDevice.SetStreamSource( 0,	mVBuffer, 0 );
 					mDevice.VertexFormat	= CustomVertex.PositionTextured.Format;
@@ -205,7 +214,8 @@ namespace EvraLix.FlipShow
 				if ( mTransitionin )
 				{
 					Microsoft.DirectX.Direct3D.Surface OldTarget = mDevice.GetRenderTarget(0);
-					mDevice.SetRenderTarget( 0, mTransitioninTexture.GetSurfaceLevel(0) );
+					Microsoft.DirectX.Direct3D.Surface InLevel = mTransitioninTexture.GetSurfaceLevel(0);
+					mDevice.SetRenderTarget( 0, InLevel );
 					mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
 					if ( UseOldBG )
 					{
@@ -213,6 +223,8 @@ namespace EvraLix.FlipShow
 					}
 					mNewSlide.Render();
 					mDevice.SetRenderTarget( 0, OldTarget );
+					InLevel.Dispose();
+					OldTarget.Dispose();
 
 					mDevice.SetStreamSource( 0, mVBuffer, 0		);
 					mDevice.VertexFormat					= CustomVertex.PositionTextured.Format;
@@ -294,7 +306,7 @@ namespace EvraLix.FlipShow
 				mNewSlide.OnTransitionIn();
 			}
 			mTransitionin		= false;
-			mTransitionin		= false;
+			mTransitionout		= false;
 		}
 
         public bool Active

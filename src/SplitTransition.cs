@@ -93,21 +93,27 @@ namespace EvraLix.FlipShow
 			if ( Active )
 			{
 				bool UseOldBG = true;
-				if ( mOldSlide.Background == mNewSlide.Background )
+				if ( mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background )
 				{
 					mOldSlide.Background.Update();
 					UseOldBG = false;
 				}
-				if ( UseOldBG )
+				if ( mTransitionout )
 				{
-					mOldSlide.Background.Update();
+					if ( UseOldBG )
+					{
+						mOldSlide.Background.Update();
+					}
+					mOldSlide.Update();
 				}
-				mOldSlide.Update();
-				if ( UseOldBG )
+				if ( mTransitionin )
 				{
-					mNewSlide.Background.Update();
+					if ( UseOldBG )
+					{
+						mNewSlide.Background.Update();
+					}
+					mNewSlide.Update();
 				}
-				mNewSlide.Update();
 			}
 		}
 		public void Render()
@@ -115,7 +121,7 @@ namespace EvraLix.FlipShow
 			if ( Active )
 			{
 				bool UseOldBG = true;
-				if ( mOldSlide.Background == mNewSlide.Background )
+				if ( mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background )
 				{
 					mOldSlide.Background.Render(mPresentation.BGEffect);
 					UseOldBG = false;
@@ -142,31 +148,42 @@ namespace EvraLix.FlipShow
 				// move in from each edge.
 				if ( mIn )
 				{
-					Microsoft.DirectX.Direct3D.Surface OldTarget = mDevice.GetRenderTarget(0);
-					mDevice.SetRenderTarget( 0, mTransitionoutTexture.GetSurfaceLevel(0) );
-					mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
-					if ( UseOldBG )
+					Microsoft.DirectX.Direct3D.Surface OldTarget;
+					// With no old slide, as for the first slide shown, only the new halves are drawn.
+					if ( mTransitionout )
 					{
-						mOldSlide.Background.Render( mPresentation.BGEffect );
+						OldTarget = mDevice.GetRenderTarget(0);
+						Microsoft.DirectX.Direct3D.Surface OutLevel = mTransitionoutTexture.GetSurfaceLevel(0);
+						mDevice.SetRenderTarget( 0, OutLevel );
+						mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
+						if ( UseOldBG )
+						{
+							mOldSlide.Background.Render( mPresentation.BGEffect );
+						}
+						mOldSlide.Render();
+						mDevice.SetRenderTarget( 0, OldTarget );
+						OutLevel.Dispose();
+						OldTarget.Dispose();
+
+						mDevice.SetStreamSource( 0,	mVBuffer, 0 );
+						mDevice.VertexFormat	= CustomVertex.PositionTextured.Format;
+						mDevice.SetTexture( 0, mTransitionoutTexture );
+
+						mDevice.Transform.World		= Matrix.Translation( 0.0f, 0.0f, 0.0f);
+						mDevice.DrawPrimitives( PrimitiveType.TriangleStrip, 0, 2 );
+						mDevice.DrawPrimitives( PrimitiveType.TriangleStrip, 4, 2 );
+						mDevice.SetTexture( 0, null );
 					}
-					mOldSlide.Render();
-					mDevice.SetRenderTarget( 0, OldTarget );
-
-					mDevice.SetStreamSource( 0,	mVBuffer, 0 );
-					mDevice.VertexFormat	= CustomVertex.PositionTextured.Format;
-					mDevice.SetTexture( 0, mTransitionoutTexture );
-
-					mDevice.Transform.World		= Matrix.Translation( 0.0f, 0.0f, 0.0f);
-					mDevice.DrawPrimitives( PrimitiveType.TriangleStrip, 0, 2 );
-					mDevice.DrawPrimitives( PrimitiveType.TriangleStrip, 4, 2 );
-					mDevice.SetTexture( 0, null );
 
 					OldTarget = mDevice.GetRenderTarget(0);
-					mDevice.SetRenderTarget( 0, mTransitioninTexture.GetSurfaceLevel(0) );
+					Microsoft.DirectX.Direct3D.Surface InLevel = mTransitioninTexture.GetSurfaceLevel(0);
+					mDevice.SetRenderTarget( 0, InLevel );
 					mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
 					mNewSlide.Background.Render( mPresentation.BGEffect );
 					mNewSlide.Render();
 					mDevice.SetRenderTarget( 0, OldTarget );
+					InLevel.Dispose();
+					OldTarget.Dispose();
 
 					mDevice.SetStreamSource( 0, mVBuffer, 0		);
 					mDevice.VertexFormat					= CustomVertex.PositionTextured.Format;
@@ -191,7 +208,10 @@ namespace EvraLix.FlipShow
 					if ( mTransitionoutLX <= -0.5 )
 					{
 						mTransitionout		= false;
-						mOldSlide.OnTransitionOut();
+						if ( mOldSlide != null )
+						{
+							mOldSlide.OnTransitionOut();
+						}
 						mOldSlide			= null;
 						mTransitionin		= false;
 						mNewSlide			= null;
@@ -202,7 +222,8 @@ namespace EvraLix.FlipShow
 					if ( mTransitionout )
 					{
 						Microsoft.DirectX.Direct3D.Surface OldTarget = mDevice.GetRenderTarget(0);
-						mDevice.SetRenderTarget( 0, mTransitionoutTexture.GetSurfaceLevel(0) );
+						Microsoft.DirectX.Direct3D.Surface OutLevel = mTransitionoutTexture.GetSurfaceLevel(0);
+						mDevice.SetRenderTarget( 0, OutLevel );
 						mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
 						if ( UseOldBG )
 						{
@@ -210,6 +231,8 @@ namespace EvraLix.FlipShow
 						}
 						mOldSlide.Render();
 						mDevice.SetRenderTarget( 0, OldTarget );
+						OutLevel.Dispose();
+						OldTarget.Dispose();
 
 						mDevice.SetStreamSource( 0,	mVBuffer, 0 );
 						mDevice.VertexFormat	= CustomVertex.PositionTextured.Format;
@@ -228,7 +251,8 @@ namespace EvraLix.FlipShow
 					if ( mTransitionin )
 					{
 						Microsoft.DirectX.Direct3D.Surface OldTarget = mDevice.GetRenderTarget(0);
-						mDevice.SetRenderTarget( 0, mTransitioninTexture.GetSurfaceLevel(0) );
+						Microsoft.DirectX.Direct3D.Surface InLevel = mTransitioninTexture.GetSurfaceLevel(0);
+						mDevice.SetRenderTarget( 0, InLevel );
 						mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
 						if ( UseOldBG )
 						{
@@ -236,6 +260,8 @@ namespace EvraLix.FlipShow
 						}
 						mNewSlide.Render();
 						mDevice.SetRenderTarget( 0, OldTarget );
+						InLevel.Dispose();
+						OldTarget.Dispose();
 
 						mDevice.SetStreamSource( 0, mVBuffer, 0		);
 						mDevice.VertexFormat					= CustomVertex.PositionTextured.Format;
@@ -253,7 +279,10 @@ namespace EvraLix.FlipShow
 					if ( mTransitionoutLX <= -0.5 )
 					{
 						mTransitionout		= false;
-						mOldSlide.OnTransitionOut();
+						if ( mOldSlide != null )
+						{
+							mOldSlide.OnTransitionOut();
+						}
 						mOldSlide			= null;
 						mTransitionin		= false;
 						mNewSlide			= null;
@@ -295,7 +324,7 @@ namespace EvraLix.FlipShow
 				mNewSlide.OnTransitionIn();
 			}
 			mTransitionin		= false;
-			mTransitionin		= false;
+			mTransitionout		= false;
 		}
 
         public bool Active

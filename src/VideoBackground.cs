@@ -123,39 +123,44 @@ namespace EvraLix.FlipShow
 			// The mutex is held for the whole time the video texture is bound and drawn, and it is
 			// released before Update is called.
 			mDirectShow.Mutex.WaitOne();
-
-			Device lDevice = mPresentation.D3DDevice;
-
-			// The state block is captured before any device state changes and applied after
-			// drawing, so later rendering sees the device as it was.
-			mSB.Capture();
-
-			// The texture on stage 0 is saved and put back explicitly around the draw.
-			BaseTexture lTexture = lDevice.GetTexture(0);
-			lDevice.SetTexture(0, mDirectShow.DSTexture);
-
-			lDevice.VertexDeclaration = mVertexDecl;
-			lDevice.SetStreamSource(0, mVBuffer, 0);
-			lDevice.Indices = mIBuffer;
-			vEffect.Update();
-			
-			int lNumPasses = vEffect.Begin();
-			for (int lPass = 0; lPass < lNumPasses; ++lPass)
+			try
 			{
-				vEffect.BeginPass(lPass);
 
-				lDevice.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0,
-												NumberVertices, 0, NumberIndices / 3);
+				Device lDevice = mPresentation.D3DDevice;
+
+				// The state block is captured before any device state changes and applied after
+				// drawing, so later rendering sees the device as it was.
+				mSB.Capture();
+
+				// The texture on stage 0 is saved and put back explicitly around the draw.
+				BaseTexture lTexture = lDevice.GetTexture(0);
+				lDevice.SetTexture(0, mDirectShow.DSTexture);
+
+				lDevice.VertexDeclaration = mVertexDecl;
+				lDevice.SetStreamSource(0, mVBuffer, 0);
+				lDevice.Indices = mIBuffer;
+				vEffect.Update();
+			
+				int lNumPasses = vEffect.Begin();
+				for (int lPass = 0; lPass < lNumPasses; ++lPass)
+				{
+					vEffect.BeginPass(lPass);
+
+					lDevice.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0,
+													NumberVertices, 0, NumberIndices / 3);
 	
-				vEffect.EndPass();
+					vEffect.EndPass();
+				}
+				vEffect.End();
+
+				lDevice.SetTexture(0, lTexture);
+
+				mSB.Apply();
 			}
-			vEffect.End();
-
-			lDevice.SetTexture(0, lTexture);
-
-			mSB.Apply();
-
-			mDirectShow.Mutex.ReleaseMutex();
+			finally
+			{
+				mDirectShow.Mutex.ReleaseMutex();
+			}
 			mDirectShow.Update();
 		}
 		#endregion

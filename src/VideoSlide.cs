@@ -24,10 +24,9 @@ namespace EvraLix.FlipShow
         private StateBlock mSB;
 		
 		/// <summary>
-		/// This is an instance field, so the null check always passes and every slide builds its
-		/// own all-black background.
+		/// One all-black background, built by the first slide and shared by every video slide.
 		/// </summary>
-		private ColoredBackground sBackground;
+		private static ColoredBackground sBackground;
 
 		public VideoSlide( Presentation vPresentation, string vVideoPath, bool vMultiUse)
 		{
@@ -200,8 +199,8 @@ namespace EvraLix.FlipShow
 		}
 
 		/// <summary>
-		/// Only mDirectShow is disposed, and only on the Dispose() path; the finalizer just sets
-		/// the flag.
+		/// The player, the vertex buffer and the state block are disposed only on the Dispose()
+		/// path; the finalizer just sets the flag.
 		/// </summary>
 		private void Dispose( bool vDisposing)
 		{
@@ -210,6 +209,8 @@ namespace EvraLix.FlipShow
 				if( vDisposing)
 				{
 					mDirectShow.Dispose();
+					mVBuffer.Dispose();
+					mSB.Dispose();
 				}
 			}
 			mDisposed = true;

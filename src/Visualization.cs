@@ -206,8 +206,9 @@ namespace EvraLix.FlipShow
                     {
                         *lWP0 = lBytes[i];
                         *lWP1 = lBytes[i];
-                        *lFP0 = (byte)mMag[i/2];
-                        *lFP1 = (byte)mMag[i/2];
+                        // Magnitudes above a byte's range are held at 255 rather than wrapped.
+                        *lFP0 = (byte)Math.Min(mMag[i/2], 255f);
+                        *lFP1 = (byte)Math.Min(mMag[i/2], 255f);
                         lFP0++;
                         lFP1++;
                         lWP0++;
@@ -219,19 +220,29 @@ namespace EvraLix.FlipShow
                 //Perform Rendering
                 try
                 {
-                    // ReleaseHdc must follow before GDI+ uses sBGraphics again.
+                    // ReleaseHdc must follow before GDI+ uses sBGraphics again, even when the
+                    // visualization fails.
                     IntPtr lHDC = sBGraphics.GetHdc();
-                    visRender(mVis, mTimedLevel, lHDC, mRect);
-                    sBGraphics.ReleaseHdc(lHDC);
+                    try
+                    {
+                        visRender(mVis, mTimedLevel, lHDC, mRect);
+                    }
+                    finally
+                    {
+                        sBGraphics.ReleaseHdc(lHDC);
+                    }
                 }
                 catch(Exception lException)
                 {
-                    throw new ApplicationException();
+                    lSurface.ReleaseGraphics();
+                    lSurface.Dispose();
+                    throw new ApplicationException(lException.Message, lException);
                 }
 
                 // ReleaseGraphics must come before Direct3D uses the texture surface.
                 lSurfaceGraphics.DrawImage(sBitmap, 0, 0);
                 lSurface.ReleaseGraphics();
+                lSurface.Dispose();
             }
 
             /////////////////////////////////////

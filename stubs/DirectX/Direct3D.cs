@@ -99,6 +99,9 @@ namespace Microsoft.DirectX.Direct3D
 			if (mGraphics != null) mGraphics.Dispose();
 			mGraphics = null;
 		}
+
+		/// <summary>Releases this reference; the bitmap stays with the device or texture that owns it.</summary>
+		public void Dispose() {}
 	}
 
 	/// <summary>Shows a back buffer in a window, painted on the window's own thread.</summary>
@@ -586,6 +589,7 @@ namespace Microsoft.DirectX.Direct3D
 	{
 		internal VertexElement[] Elements;
 		public VertexDeclaration(Device device, VertexElement[] elements) { Elements = elements; }
+		public void Dispose() {}
 	}
 
 	public struct Macro {}

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -77,6 +78,38 @@ namespace EvraLix.FlipShow.Tests
 			Assert.Same(mPres.Transition, ProgramFixture.Field<ITransition>(mPres, "mCurTransition"));
 			ProgramFixture.Wait(800);
 			mProgram.Ui(() => mPres.BlackoutQuick());
+		}
+	
+		[Fact]
+		public void SlideAndSplitTransitionsRunWithNoOldSlideAndStop()
+		{
+			ITransition[] lTransitions = mProgram.Ui(() => new ITransition[] { new SlideTransition(mPres, Direction.Left),
+				new SplitTransition(mPres, false), new SplitTransition(mPres, true) });
+			// Frames are drawn here while the render thread waits.
+			Mutex lFrame = ProgramFixture.Field<Mutex>(mPres, "mMutex");
+			foreach (ITransition lTransition in lTransitions)
+			{
+				lFrame.WaitOne();
+				try
+				{
+					lTransition.Reset(null, Picture());
+					for (int i = 0; i < 40 && lTransition.Active; i++)
+					{
+						lTransition.Update();
+						lTransition.Render();
+						ProgramFixture.Wait(50);
+					}
+					Assert.False(lTransition.Active);
+					lTransition.Reset(Picture(), Picture());
+					lTransition.Stop();
+					Assert.False(lTransition.Active);
+				}
+				finally
+				{
+					lFrame.ReleaseMutex();
+				}
+				lTransition.Dispose();
+			}
 		}
 	}
 }
