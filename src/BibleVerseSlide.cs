@@ -233,6 +233,8 @@ namespace EvraLix.FlipShow
 			// fontHeight is one below the size that fit, but verseFont holds the size that fit.
 			while(size.Height > height)
 			{
+				if(verseFont != null)
+					verseFont.Dispose();
 				verseFont = new System.Drawing.Font("Arial", fontHeight);
 				size = g.MeasureString(mVerse.Text,verseFont,s.Width,format);
 				fontHeight--;
@@ -243,6 +245,12 @@ namespace EvraLix.FlipShow
 			mVerseFont = new Font(mPresentation.D3DDevice,verseFont);
 			// The footer sits directly below the measured verse block.
 			mFooterY = (int) (mVerseY + p + size.Height);
+			verseFont.Dispose();
+			titleFont.Dispose();
+			copyrightFont.Dispose();
+			footerFont.Dispose();
+			g.Dispose();
+			image.Dispose();
 			
 		}
 

@@ -227,6 +227,7 @@ namespace EvraLix.FlipShow
 			{
 				mTLPanel.BackColor = dlg.Color;
 			}
+			dlg.Dispose();
 		}
 
 		private void mTRPanel_Click(object sender, System.EventArgs e)
@@ -237,6 +238,7 @@ namespace EvraLix.FlipShow
 			{
 				mTRPanel.BackColor = dlg.Color;
 			}	
+			dlg.Dispose();
 		}
 
 		private void mBLPanel_Click(object sender, System.EventArgs e)
@@ -247,6 +249,7 @@ namespace EvraLix.FlipShow
 			{
 				mBLPanel.BackColor = dlg.Color;
 			}		
+			dlg.Dispose();
 		}
 
 		private void mBRPanel_Click(object sender, System.EventArgs e)
@@ -257,6 +260,7 @@ namespace EvraLix.FlipShow
 			{
 				mBRPanel.BackColor = dlg.Color;
 			}	
+			dlg.Dispose();
 		}
 		#endregion
 

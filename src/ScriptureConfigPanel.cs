@@ -313,6 +313,7 @@ namespace EvraLix.FlipShow
 			{
 				mTitlePanel.BackColor = dlg.Color;
 			}
+			dlg.Dispose();
 		}
 
 		private void mCopyrightPanel_Click(object sender, System.EventArgs e)
@@ -323,6 +324,7 @@ namespace EvraLix.FlipShow
 			{
 				mCopyrightPanel.BackColor = dlg.Color;
 			}
+			dlg.Dispose();
 		}
 
 		private void mScripturePanel_Click(object sender, System.EventArgs e)
@@ -333,6 +335,7 @@ namespace EvraLix.FlipShow
 			{
 				mScripturePanel.BackColor = dlg.Color;
 			}
+			dlg.Dispose();
 		}
 
 		private void mFooterPanel_Click(object sender, System.EventArgs e)
@@ -343,6 +346,7 @@ namespace EvraLix.FlipShow
 			{
 				mFooterPanel.BackColor = dlg.Color;
 			}
+			dlg.Dispose();
 		}
 
 		private void mOutlinePanel_Click(object sender, System.EventArgs e)
@@ -353,6 +357,7 @@ namespace EvraLix.FlipShow
 			{
 				mOutlinePanel.BackColor = dlg.Color;
 			}
+			dlg.Dispose();
 		}
 	}
 }

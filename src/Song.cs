@@ -61,8 +61,8 @@ namespace EvraLix.FlipShow
 		{
 			XmlSerializer serializer = new XmlSerializer(typeof(Song));
 			Song newSong = null;
-			// Opening with FileMode.Open throws if the file does not exist.
-			System.IO.FileStream fs = new System.IO.FileStream(vFilename, System.IO.FileMode.Open);
+			// Opening with FileMode.Open throws if the file does not exist; reading is all it needs.
+			System.IO.FileStream fs = new System.IO.FileStream(vFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 			try
 			{
 				// The filename is set only after deserialising, since the serializer fills a fresh
@@ -97,9 +97,15 @@ namespace EvraLix.FlipShow
 			// FileMode.Create overwrites an existing file of the same name.
 			System.IO.FileStream fs = new System.IO.FileStream(vFilename, System.IO.FileMode.Create);
 			System.IO.TextWriter writer = new System.IO.StreamWriter(fs);
-			serializer.Serialize(writer,this);
-			writer.Close();
-			fs.Close();
+			try
+			{
+				serializer.Serialize(writer,this);
+			}
+			finally
+			{
+				writer.Close();
+				fs.Close();
+			}
 
 			// if our filename changes then we delete the old file.
 			if(vFilename != mFilename)

@@ -234,7 +234,7 @@ namespace EvraLix.FlipShow
 			this.mTabCtrl.Location = new System.Drawing.Point(0, 8);
 			this.mTabCtrl.Name = "mTabCtrl";
 			this.mTabCtrl.SelectedIndex = 0;
-			this.mTabCtrl.Size = new System.Drawing.Size(296, 1);
+			this.mTabCtrl.Size = new System.Drawing.Size(296, 248);
 			this.mTabCtrl.TabIndex = 2;
 			// 
 			// mBrowsePage

@@ -301,7 +301,7 @@ namespace EvraLix.FlipShow
                     // A missing attribute comes back from GetAttribute as an empty string rather
                     // than null.
                     SongModule.SSPSongPath = vNode.GetAttribute("SSPSongPath");                    
-                    StanzaSlide.SBackground = Util.ReadBackground(mPresentation, vRoot, "Background");
+                    StanzaSlide.SBackground = Util.ReadBackground(mPresentation, vNode, "Background");
                     StanzaSlide.TitleColor = Util.DeserializeColor(vNode.GetAttribute("TitleColor"));
                     StanzaSlide.InfoColor = Util.DeserializeColor(vNode.GetAttribute("InfoColor"));
                     StanzaSlide.LyricColor = Util.DeserializeColor(vNode.GetAttribute("LyricColor"));
@@ -330,6 +330,7 @@ namespace EvraLix.FlipShow
             vDialog.Color = this.mTitlePanel.BackColor;
             if (vDialog.ShowDialog(this) == DialogResult.OK)
                 this.mTitlePanel.BackColor = vDialog.Color;        
+            vDialog.Dispose();
         }
 
         private void mInfoPanel_Click(object sender, System.EventArgs e)
@@ -338,6 +339,7 @@ namespace EvraLix.FlipShow
             vDialog.Color = this.mInfoPanel.BackColor;
             if (vDialog.ShowDialog(this) == DialogResult.OK)
                 this.mInfoPanel.BackColor = vDialog.Color;
+            vDialog.Dispose();
         }
 
         /// <summary>
@@ -350,6 +352,7 @@ namespace EvraLix.FlipShow
             vDialog.Color = this.mLyricPanel.BackColor;
             if (vDialog.ShowDialog(this) == DialogResult.OK)
                 this.mLyricPanel.BackColor = vDialog.Color;        
+            vDialog.Dispose();
         }
 
         private void textBox1_TextChanged(object sender, System.EventArgs e)
@@ -381,6 +384,7 @@ namespace EvraLix.FlipShow
             vDialog.Color = this.mOutlinePanel.BackColor;
             if (vDialog.ShowDialog(this) == DialogResult.OK)
                 this.mOutlinePanel.BackColor = vDialog.Color;
+            vDialog.Dispose();
         }
 
         #endregion

@@ -313,11 +313,12 @@ namespace EvraLix.FlipShow
                 foreach (string vLine in mCurStanza.Lines)
                     mStanzaBox.Text += vLine + "\r\n";
                 // Removes the CR/LF left after the last line, so saving and reopening does not add
-                // an empty line. For example, lines "a","b" become "a\r\nb".
+                // an empty line. For example, lines "a","b" become "a\r\nb". Only that one goes, so
+                // empty last lines stay.
                 string vString = "\r\n";
                 {
-                    char[] chars = vString.ToCharArray();
-                    mStanzaBox.Text = mStanzaBox.Text.TrimEnd(chars);
+                    if (mStanzaBox.Text.EndsWith(vString))
+                        mStanzaBox.Text = mStanzaBox.Text.Substring(0, mStanzaBox.Text.Length - vString.Length);
                     mStanzaBox.Enabled = true;
                 }
             }

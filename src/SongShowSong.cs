@@ -10,7 +10,9 @@ namespace EvraLix.FlipShow
 		public SongShowSong(String vFilename)
 		{
 			FileStream fs = File.OpenRead(vFilename);
-			BinaryReader br = new BinaryReader(fs);
+			// Each byte of the text is one character, so a length counts bytes as the other
+			// sections read them.
+			BinaryReader br = new BinaryReader(fs, System.Text.Encoding.GetEncoding(28591));
 			
 			byte code = br.ReadByte();
 			int count;
@@ -20,122 +22,128 @@ namespace EvraLix.FlipShow
 			int type;
 			String str="";
 			
-			while (!EOF)
+			try
 			{
-				switch (code)
+				while (!EOF)
 				{
-					case 1:
-						// Eight bytes follow the id before the one-byte length of the text.
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						count = (int)br.ReadByte();
-						data = br.ReadChars(count);
-						mTitle = "";
-						foreach (char bite in data)
-							mTitle += bite;
-						break;
-					case 2:
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						count = (int)br.ReadByte();
-						data = br.ReadChars(count);
-						mComposer = "";
-						foreach (char bite in data)
-							mComposer += bite;
-						break;
-					case 3:
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						count = br.ReadByte();
-						bdata = br.ReadBytes(count);
-						mCopyright = "";
-						foreach (byte bite in bdata)
-							mCopyright += (char)bite;
-						break;
-					case 7:
-						br.BaseStream.Seek(19, SeekOrigin.Current);
-						break;
-					case 4:
-					case 5:
-					case 11:
-					case 30:
-					case 35:
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						count = br.ReadByte();
-						br.BaseStream.Seek(count, SeekOrigin.Current);
-						break;
-					case 12:
-					case 20:
-						str = "";
-						br.BaseStream.Seek(9, SeekOrigin.Current);
-						// The length field is four bytes when this byte is 12, and one byte
-						// otherwise.
-						type = br.ReadByte();
-						if (type == 12)
-							count = br.ReadInt32();
-						else
+					switch (code)
+					{
+						case 1:
+							// Eight bytes follow the id before the one-byte length of the text.
+							br.BaseStream.Seek(8, SeekOrigin.Current);
+							count = (int)br.ReadByte();
+							data = br.ReadChars(count);
+							mTitle = "";
+							foreach (char bite in data)
+								mTitle += bite;
+							break;
+						case 2:
+							br.BaseStream.Seek(8, SeekOrigin.Current);
+							count = (int)br.ReadByte();
+							data = br.ReadChars(count);
+							mComposer = "";
+							foreach (char bite in data)
+								mComposer += bite;
+							break;
+						case 3:
+							br.BaseStream.Seek(8, SeekOrigin.Current);
 							count = br.ReadByte();
-						bdata = br.ReadBytes(count);
-						foreach (byte bite in bdata)
-							str += (char)bite;
-						mStanzas.Add(str);
-						str = "";
-						break;
-					case 24:
-						str = "";
-						br.BaseStream.Seek(10, SeekOrigin.Current);
-						count = (int)br.ReadByte();
-						data = br.ReadChars(count);
-						foreach (char bite in data)
-							str += bite;
-						mStanzas.Add(str);
-						str = "";
-						break;
-					case 27:
-						str = "";
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						count = (int)br.ReadByte();
-						data = br.ReadChars(count);
-						foreach (char bite in data)
-							str += bite;
-						mStanzas.Add(str);
-						str = "";
-						break;
-					case 29:
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						count = (int)br.ReadByte();
-						br.BaseStream.Seek(count, SeekOrigin.Current);
-						break;
-					// Any of these ids ends parsing. Nothing after them is read.
-					case 0:
-					case 34:
-					case 108:
-					case 114:
-						EOF = true;
-						break;
-					case 36:
-						br.BaseStream.Seek(9, SeekOrigin.Current);
-						break;
-					case 32:
-					case 33:
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						break;
-					case 31:
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						count = (int)br.ReadByte();
-						br.BaseStream.Seek(count, SeekOrigin.Current);
-						break;
-					case 46:
-						br.BaseStream.Seek(2, SeekOrigin.Current);
-						break;
-					case 6:
-						br.BaseStream.Seek(8, SeekOrigin.Current);
-						break;
-					default:
-						// An unknown id throws, because its size is unknown and the rest of the
-						// stream cannot be followed. The exception leaves the file open.
-						throw new ApplicationException("SongShowSong: Unknown Section Id: "+code+"\nOffset: "+br.BaseStream.Position);
+							bdata = br.ReadBytes(count);
+							mCopyright = "";
+							foreach (byte bite in bdata)
+								mCopyright += (char)bite;
+							break;
+						case 7:
+							br.BaseStream.Seek(19, SeekOrigin.Current);
+							break;
+						case 4:
+						case 5:
+						case 11:
+						case 30:
+						case 35:
+							br.BaseStream.Seek(8, SeekOrigin.Current);
+							count = br.ReadByte();
+							br.BaseStream.Seek(count, SeekOrigin.Current);
+							break;
+						case 12:
+						case 20:
+							str = "";
+							br.BaseStream.Seek(9, SeekOrigin.Current);
+							// The length field is four bytes when this byte is 12, and one byte
+							// otherwise.
+							type = br.ReadByte();
+							if (type == 12)
+								count = br.ReadInt32();
+							else
+								count = br.ReadByte();
+							bdata = br.ReadBytes(count);
+							foreach (byte bite in bdata)
+								str += (char)bite;
+							mStanzas.Add(str);
+							str = "";
+							break;
+						case 24:
+							str = "";
+							br.BaseStream.Seek(10, SeekOrigin.Current);
+							count = (int)br.ReadByte();
+							data = br.ReadChars(count);
+							foreach (char bite in data)
+								str += bite;
+							mStanzas.Add(str);
+							str = "";
+							break;
+						case 27:
+							str = "";
+							br.BaseStream.Seek(8, SeekOrigin.Current);
+							count = (int)br.ReadByte();
+							data = br.ReadChars(count);
+							foreach (char bite in data)
+								str += bite;
+							mStanzas.Add(str);
+							str = "";
+							break;
+						case 29:
+							br.BaseStream.Seek(8, SeekOrigin.Current);
+							count = (int)br.ReadByte();
+							br.BaseStream.Seek(count, SeekOrigin.Current);
+							break;
+						// Any of these ids ends parsing. Nothing after them is read.
+						case 0:
+						case 34:
+						case 108:
+						case 114:
+							EOF = true;
+							break;
+						case 36:
+							br.BaseStream.Seek(9, SeekOrigin.Current);
+							break;
+						case 32:
+						case 33:
+							br.BaseStream.Seek(8, SeekOrigin.Current);
+							break;
+						case 31:
+							br.BaseStream.Seek(8, SeekOrigin.Current);
+							count = (int)br.ReadByte();
+							br.BaseStream.Seek(count, SeekOrigin.Current);
+							break;
+						case 46:
+							br.BaseStream.Seek(2, SeekOrigin.Current);
+							break;
+						case 6:
+							br.BaseStream.Seek(8, SeekOrigin.Current);
+							break;
+						default:
+							// An unknown id throws, because its size is unknown and the rest of the
+							// stream cannot be followed. The file is closed all the same.
+							throw new ApplicationException("SongShowSong: Unknown Section Id: "+code+"\nOffset: "+br.BaseStream.Position);
+					}
+					code = br.ReadByte();
 				}
-				code = br.ReadByte();
 			}
-			br.Close();				
+			finally
+			{
+				br.Close();
+			}
 		}
 		
 		public String Title { get { return mTitle; } }

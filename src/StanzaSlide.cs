@@ -108,7 +108,8 @@ namespace EvraLix.FlipShow
 			
 			int padding = pstyle.LinePadding;
 			int Y = pstyle.TitleY;
-			if (mShowTitle)
+			// A title font that could not be made leaves the title out.
+			if (mShowTitle && mTitleFont != null)
 			{
 				
 				DrawTextCentered(Y, pstyle.Width, mTitle, mTitleFont, mTitleColor);
@@ -189,9 +190,9 @@ namespace EvraLix.FlipShow
 		private void CreateLyricFont()
 		{
 			PresentationStyle pstyle = mPresentation.Style;
-			// Divides by zero when the stanza has no lines.
-			float size = (pstyle.Height - pstyle.LyricStartY - mStanza.Lines.Count * pstyle.LinePadding) / mStanza.Lines.Count;
-			System.Drawing.Font F = new System.Drawing.Font("Arial" , size);
+			// A stanza with no lines is sized as one line.
+			float size = (pstyle.Height - pstyle.LyricStartY - mStanza.Lines.Count * pstyle.LinePadding) / Math.Max(1, mStanza.Lines.Count);
+			System.Drawing.Font F = new System.Drawing.Font("Arial" , size, GraphicsUnit.Pixel);
 			String longestLine = "";
 			int longestLenPx = 0;
 			SizeF measurement;
@@ -212,10 +213,14 @@ namespace EvraLix.FlipShow
 				// Truncating to an int on every pass guarantees the size keeps falling, even for
 				// small sizes.
 				size = (int)(size * 0.95f);
+				F.Dispose();
 				F = new System.Drawing.Font("Arial", size, GraphicsUnit.Pixel);
 				measurement = lGfx.MeasureString(longestLine, F);
 				longestLenPx = (int)measurement.Width;
 			}
+			F.Dispose();
+			lGfx.Dispose();
+			lImage.Dispose();
 			FontDescription lDescrip = new FontDescription();
 			lDescrip.FaceName = "Arial";
 			lDescrip.Height = (int)size;

@@ -140,5 +140,25 @@ namespace EvraLix.FlipShow.Tests
 			mProgram.Ui(() => mPres.BlackoutQuick());
 			Restore();
 		}
+
+		[Fact]
+		public void SongsReadTheBackgroundOfTheirOwnElement()
+		{
+			mProgram.Configure("Scriptures", (f, p) =>
+			{
+				mProgram.Choose<ColoredBackgroundConfigFrm>(Ctrl<BackgroundSelCtrl>(p, "mBackgroundSel"), "Colored", c => Ctrl<Button>(c, "mOkBtn").PerformClick());
+				Ok(f);
+			});
+			// The verses' element comes first in the file.
+			System.Xml.XmlDocument lDoc = new System.Xml.XmlDocument();
+			lDoc.Load(ConfigurationFrm.SettingsFile);
+			lDoc.DocumentElement.PrependChild(lDoc.DocumentElement["BibleVerseSlide"]);
+			lDoc.Save(ConfigurationFrm.SettingsFile);
+			mProgram.Ui(() => new ConfigurationFrm(mProgram.App).Dispose());
+			Assert.IsType<ParentBackground>(StanzaSlide.SBackground);
+			Assert.IsType<ColoredBackground>(BibleVerseSlide.SBackground);
+			mProgram.Ui(() => BibleVerseSlide.SBackground = new ParentBackground(mPres));
+			Restore();
+		}
 	}
 }

@@ -68,6 +68,8 @@ namespace EvraLix.FlipShow.Tests
 			Assert.Null(Create("Amazing Grace", "Amazing grace\nHow sweet the sound", "Twas grace"));
 			Assert.True(File.Exists("songs/AmazingGrace.song"));
 			Assert.Contains("Amazing Grace", Listed("mSongTreeCtrl"));
+			// The tabs of the song trees reach down the browser.
+			Assert.True(mProgram.Ui(() => mBrowser.ClientSize.Height - Ctrl<TabControl>(mBrowser, "mTabCtrl").Bottom) < 100);
 			TreeNode lNode = mProgram.Ui(() => Ctrl<TreeView>(mBrowser, "mSongTreeCtrl").Nodes[0]);
 			Assert.Equal(new[] { "Amazing grace;How sweet the sound;", "Twas grace;" },
 				mProgram.Ui(() => lNode.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));

@@ -53,7 +53,7 @@ namespace EvraLix.FlipShow.Tests
 				lOut.WriteByte(vId);
 				lOut.Write(new byte[vSkip], 0, vSkip);
 				lOut.WriteByte((byte)vText.Length);
-				byte[] lBytes = Encoding.ASCII.GetBytes(vText);
+				byte[] lBytes = Encoding.GetEncoding(28591).GetBytes(vText);
 				lOut.Write(lBytes, 0, lBytes.Length);
 			};
 			lSection(1, 8, vTitle);
@@ -79,6 +79,12 @@ namespace EvraLix.FlipShow.Tests
 			Assert.Equal("Composer", lSong.Composer);
 			Assert.Equal("(c) Someone", lSong.Copyright);
 			Assert.Equal(new object[] { "Be Thou my vision\r\nO Lord", "Riches I heed not" }, lSong.Stanzas);
+
+			// A length counts bytes, one a letter, whatever the letters.
+			File.WriteAllBytes(lFile, SbSong("Tú eres", "Santo"));
+			lSong = new SongShowSong(lFile);
+			Assert.Equal("Tú eres", lSong.Title);
+			Assert.Equal(new object[] { "Santo" }, lSong.Stanzas);
 
 			File.WriteAllBytes(lFile, new byte[] { 99, 0, 0 });
 			Assert.Throws<ApplicationException>(() => new SongShowSong(lFile));
