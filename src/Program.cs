@@ -1,85 +1,25 @@
-using System;
-using System.Windows.Forms;
-using System.Collections;
-using System.Drawing.Drawing2D;
-using Microsoft.DirectX;
-using Microsoft.DirectX.Direct3D;
-using EvraLix.FlipShow;
+using System.Xml.Serialization;
 
 namespace EvraLix.FlipShow
 {
 	/// <summary>
-	/// Typed list of modules. Every insert, set and remove is checked, so only IModule instances
-	/// can be stored, and never null.
+	/// Root of a service programme; items are in a ProgramItemCollection.
 	/// </summary>
-	public class ModuleCollection : System.Collections.CollectionBase
+	public class Program
 	{
-		public IModule this[int index]  
+		private ProgramItemCollection mItems = new ProgramItemCollection();
+
+		public Program()
 		{
-			get 
-			{
-				return( (IModule)List[index] );
-			}
-			set 
-			{
-				List[index] = value;
-			}
+			
 		}
 
 		/// <summary>
-		/// Returns the zero-based index the module was stored at.
+		/// There is no setter, so the same collection is kept and filled in place.
 		/// </summary>
-		public int Add( IModule value )  
+		public ProgramItemCollection Items
 		{
-			return( List.Add( value ) );
-		}
-
-		public int IndexOf( IModule value ) 
-		{
-			return( List.IndexOf(value) );
-		}
-
-		public void Insert( int index, IModule value ) 
-		{
-			List.Insert( index, value );
-		}
-
-		public void Remove( IModule value ) 
-		{
-			List.Remove( value );
-		}
-
-		public bool Contains( IModule value ) 
-		{
-			return( List.Contains( value ) );
-		}
-
-		protected override void OnInsert( int index, object value )  
-		{
-			if ( !(value is IModule) )
-				throw new ArgumentException("value must be implement IModule.", "value");
-		}
-
-		protected override void OnRemove( int index, object value )  
-		{
-			if ( !(value is IModule) )
-				throw new ArgumentException("value must be implement IModule.", "value");
-		}
-
-		protected  override void OnSet( int index, object oldValue, object newvalue )  
-		{
-			if ( !(newvalue is IModule ) )
-				throw new ArgumentException("value must be implement IModule.", "newvalue");
-		}
-
-		/// <summary>
-		/// CollectionBase runs this before each Add, Insert, Remove and set. Null fails the is
-		/// test, so it is rejected too.
-		/// </summary>
-		protected override void OnValidate( Object value )
-		{
-			if ( !(value is IModule) )
-				throw new ArgumentException("value must be implement IModule.");
+			get{return mItems;}
 		}
 	}
 }
