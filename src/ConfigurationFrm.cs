@@ -107,7 +107,7 @@ namespace EvraLix.FlipShow
 		{
 			foreach (IConfigurationPanel lPanel in mPanels)
 			{
-				lPanel.UpdateSetings();
+				lPanel.UpdateSettings();
 			}
 			XmlTextWriter lWriter = new XmlTextWriter(SettingsFile, null);
 			lWriter.Formatting = Formatting.Indented;

@@ -121,7 +121,7 @@ namespace EvraLix.FlipShow
 			}
 		}
 
-		public void UpdateSetings ()
+		public void UpdateSettings ()
 		{
 			// The panel's list replaces the module's list in display order. SettingsChanged then
 			// lets the browser rebuild its tree.

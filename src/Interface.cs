@@ -25,7 +25,7 @@ namespace EvraLix.FlipShow
     public interface IConfigurationPanel
     {
         void Reset();
-        void UpdateSetings();
+        void UpdateSettings();
         void WriteSettings( System.Xml.XmlWriter vWriter );
         void ReadSettings( System.Xml.XmlElement vRoot );        
     }

@@ -413,7 +413,7 @@ namespace EvraLix.FlipShow
             mTransitionListCtrl.SelectedItem 
                 = Util.TransitionToString(mPresentation.Transition);
         }
-        public void UpdateSetings()
+        public void UpdateSettings()
         {
             mPresentation.BlackoutBackground = mBlackoutBackgroundCtrl.Background;
             mPresentation.DefaultBackground = mDefaultBackgroundCtrl.Background;

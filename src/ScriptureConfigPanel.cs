@@ -225,7 +225,7 @@ namespace EvraLix.FlipShow
 		public void Reset()
 		{
 			// Each colour is held in the BackColor of its swatch panel; the panels are the only
-			// store between Reset and UpdateSetings.
+			// store between Reset and UpdateSettings.
 			mTitlePanel.BackColor = BibleVerseSlide.TitleColor;
 			mCopyrightPanel.BackColor = BibleVerseSlide.CopyrightColor;
 			mScripturePanel.BackColor = BibleVerseSlide.ScriptureColor;
@@ -237,7 +237,7 @@ namespace EvraLix.FlipShow
 		/// <summary>
 		/// Apply the settings chosen by the user
 		/// </summary>
-		public void UpdateSetings()
+		public void UpdateSettings()
 		{
 			// Copies the swatch colours and background into the shared static settings, which
 			// affect every Bible verse slide.

@@ -249,7 +249,7 @@ namespace EvraLix.FlipShow
         /// <summary>
         /// Copies the control values back into the shared static settings.
         /// </summary>
-        public void UpdateSetings()
+        public void UpdateSettings()
         {
             StanzaSlide.TitleColor = this.mTitlePanel.BackColor;
             StanzaSlide.InfoColor = this.mInfoPanel.BackColor;
@@ -322,7 +322,7 @@ namespace EvraLix.FlipShow
 
         /// <summary>
         /// Each colour swatch works the same way: the dialog opens on the swatch's current colour,
-        /// and only OK changes it. Nothing reaches StanzaSlide until UpdateSetings runs.
+        /// and only OK changes it. Nothing reaches StanzaSlide until UpdateSettings runs.
         /// </summary>
         private void mTitlePanel_Click(object sender, System.EventArgs e)
         {
@@ -361,7 +361,7 @@ namespace EvraLix.FlipShow
         }
 
         /// <summary>
-        /// The chosen folder only fills the text box; it is applied when UpdateSetings compares it
+        /// The chosen folder only fills the text box; it is applied when UpdateSettings compares it
         /// with the stored path.
         /// </summary>
         private void button1_Click(object sender, System.EventArgs e)

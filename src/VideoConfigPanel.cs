@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace EvraLix.FlipShow
 {
 	/// <summary>
-	/// Edits a separate list in the list box; the module changes only in UpdateSetings or
+	/// Edits a separate list in the list box; the module changes only in UpdateSettings or
 	/// ReadSettings.
 	/// </summary>
 	public class VideoConfigPanel : System.Windows.Forms.UserControl , IConfigurationPanel
@@ -126,7 +126,7 @@ namespace EvraLix.FlipShow
 				this.mDirectoryListCtrl.Items.Add(mVideoModule.GetDirectory(i));		
 		}
 
-		public void UpdateSetings()
+		public void UpdateSettings()
 		{
 			// Replaces the module's list wholesale with the list box contents. UpdateSettings then
 			// raises SettingsChanged so browsers rebuild their trees.

@@ -39,7 +39,7 @@ namespace EvraLix.FlipShow.Tests
 			mProgram.Ui(delegate
 			{
 				ProgramFixture.Field<ListBox>(lPanel, "mDirectoryListCtrl").Items.Add(lFolder);
-				lPanel.UpdateSetings();
+				lPanel.UpdateSettings();
 			});
 			TreeView lTree = Ctrl<TreeView>(mBrowser, "mDirectoryTreeCtrl");
 			Assert.Equal(new[] { Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), lFolder },
@@ -78,7 +78,7 @@ namespace EvraLix.FlipShow.Tests
 			mProgram.Ui(delegate
 			{
 				ProgramFixture.Field<ListBox>(lPanel, "mDirectoryListCtrl").Items.Clear();
-				lPanel.UpdateSetings();
+				lPanel.UpdateSettings();
 			});
 		}
 	}

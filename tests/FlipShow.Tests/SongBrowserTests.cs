@@ -168,7 +168,7 @@ namespace EvraLix.FlipShow.Tests
 			{
 				lPanel.Reset();
 				Ctrl<TextBox>(lPanel, "mSSPSongPath").Text = lFolder;
-				lPanel.UpdateSetings();
+				lPanel.UpdateSettings();
 			});
 			Song lSong = Assert.Single(mModule.Songs.Cast<Song>());
 			Assert.Equal("Be Thou My Vision", lSong.Title);
@@ -181,7 +181,7 @@ namespace EvraLix.FlipShow.Tests
 			mProgram.Ui(delegate
 			{
 				Ctrl<TextBox>(lPanel, "mSSPSongPath").Text = "";
-				lPanel.UpdateSetings();
+				lPanel.UpdateSettings();
 			});
 			Assert.Empty(mModule.Songs);
 		}

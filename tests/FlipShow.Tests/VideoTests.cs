@@ -31,7 +31,7 @@ namespace EvraLix.FlipShow.Tests
 			mProgram.Ui(delegate
 			{
 				Ctrl<ListBox>(lPanel, "mDirectoryListCtrl").Items.Add(lFolder);
-				lPanel.UpdateSetings();
+				lPanel.UpdateSettings();
 			});
 			TreeView lTree = Ctrl<TreeView>(lBrowser, "mDirectoryTreeCtrl");
 			ListBox lFiles = Ctrl<ListBox>(lBrowser, "mFileListCtrl");
@@ -54,7 +54,7 @@ namespace EvraLix.FlipShow.Tests
 			mProgram.Ui(delegate
 			{
 				Ctrl<ListBox>(lPanel, "mDirectoryListCtrl").Items.Clear();
-				lPanel.UpdateSetings();
+				lPanel.UpdateSettings();
 			});
 		}
 
