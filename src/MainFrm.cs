@@ -29,7 +29,7 @@ namespace EvraLix.FlipShow
         private System.Windows.Forms.ImageList mToolbarImageList;
         private System.Windows.Forms.MenuItem mOpenMenuItem;
         private System.Windows.Forms.MenuItem mSaveMenuItem;
-        private System.Windows.Forms.MenuItem mSaveAsMenuItem6;
+        private System.Windows.Forms.MenuItem mSaveAsMenuItem;
         private System.Windows.Forms.MenuItem menuItem4;
         private System.Windows.Forms.MenuItem mNewMenuItem;
         private SongModule mSongModule = null;
@@ -223,8 +223,8 @@ namespace EvraLix.FlipShow
                 // rather than using the pointer position.
                 if (node.Tag is ICanAddChildren)
                 {
-                    ParentProgramItem programming_item = node.Tag as ParentProgramItem;
-                    index = programming_item.Children.Count;
+                    ParentProgramItem parent_item = node.Tag as ParentProgramItem;
+                    index = parent_item.Children.Count;
                 }
                 else
                 {
@@ -336,7 +336,7 @@ namespace EvraLix.FlipShow
 			this.mNewMenuItem = new System.Windows.Forms.MenuItem();
 			this.mOpenMenuItem = new System.Windows.Forms.MenuItem();
 			this.mSaveMenuItem = new System.Windows.Forms.MenuItem();
-			this.mSaveAsMenuItem6 = new System.Windows.Forms.MenuItem();
+			this.mSaveAsMenuItem = new System.Windows.Forms.MenuItem();
 			this.menuItem4 = new System.Windows.Forms.MenuItem();
 			this.menuItemExit = new System.Windows.Forms.MenuItem();
 			this.menuItem3 = new System.Windows.Forms.MenuItem();
@@ -369,7 +369,7 @@ namespace EvraLix.FlipShow
 																					   this.mNewMenuItem,
 																					   this.mOpenMenuItem,
 																					   this.mSaveMenuItem,
-																					   this.mSaveAsMenuItem6,
+																					   this.mSaveAsMenuItem,
 																					   this.menuItem4,
 																					   this.menuItemExit});
 			this.menuItem1.Text = "&File";
@@ -392,11 +392,11 @@ namespace EvraLix.FlipShow
 			this.mSaveMenuItem.Text = "&Save";
 			this.mSaveMenuItem.Click += new System.EventHandler(this.mSaveMenuItem_Click);
 			//
-			// mSaveAsMenuItem6
+			// mSaveAsMenuItem
 			//
-			this.mSaveAsMenuItem6.Index = 3;
-			this.mSaveAsMenuItem6.Text = "S&ave As...";
-			this.mSaveAsMenuItem6.Click += new System.EventHandler(this.mSaveAsMenuItem6_Click);
+			this.mSaveAsMenuItem.Index = 3;
+			this.mSaveAsMenuItem.Text = "S&ave As...";
+			this.mSaveAsMenuItem.Click += new System.EventHandler(this.mSaveAsMenuItem_Click);
 			//
 			// menuItem4
 			//
@@ -768,12 +768,12 @@ namespace EvraLix.FlipShow
                         input.Close();
                     }
                     // The first child of the document is taken as the ProgramList element.
-                    XmlNode programming_node = doc.ChildNodes[0];
+                    XmlNode program_node = doc.ChildNodes[0];
                     // Offers to save the order being replaced, as New does.
                     this.OnNew();
                     this.mProgramItemListCtrl.Nodes.Clear();
                     bool loaded = true;
-                    foreach (XmlNode item_node in programming_node.ChildNodes)
+                    foreach (XmlNode item_node in program_node.ChildNodes)
                     {
                         ProgramItem item = ProgramItem.LoadElement(item_node, null);
                         if (item == null)
@@ -837,7 +837,7 @@ namespace EvraLix.FlipShow
             this.OnSave();
         }
 
-        private void mSaveAsMenuItem6_Click(object sender, System.EventArgs e)
+        private void mSaveAsMenuItem_Click(object sender, System.EventArgs e)
         {
             this.OnSaveAs();
         }
