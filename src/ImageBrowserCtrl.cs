@@ -100,7 +100,7 @@ namespace EvraLix.FlipShow
 		{
 			mDirectoryTreeCtrl.Nodes.Clear();
 			// My Pictures is always added as the first root, ahead of the configured directories.
-			AddDirectory( null, Environment.GetFolderPath( Environment.SpecialFolder.MyPictures ).ToString() );
+			AddDirectory( null, Environment.GetFolderPath( Environment.SpecialFolder.MyPictures ) );
 
 			for( int i = 0; i < mImageModule.DirectoryCount; i++ )
 			{

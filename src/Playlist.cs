@@ -79,8 +79,8 @@ namespace EvraLix.FlipShow {
 			}
 			long clock   = DateTime.Now.Ticks;
 			long elapsed = clock - mStartTicks;
-			// There are 10,000,000 ticks per second, so 25,000,000 elapsed ticks is 2.5 s.
-			float secs   = elapsed / 10000000.0f; // convert to seconds
+			// 25,000,000 elapsed ticks is 2.5 s.
+			float secs   = elapsed / (float)TimeSpan.TicksPerSecond;
 			if (mCurrentItem.IsFinished(secs)) {
 			    GoToNextSlide();
 			}

@@ -92,7 +92,7 @@ namespace EvraLix.FlipShow {
 			delBtn.Anchor = AnchorStyles.Left | AnchorStyles.Top;
 			delBtn.FlatStyle = FlatStyle.Flat;
 			delBtn.Location = new Point (310, 8);
-			delBtn.Name = "newPlaylistBtn";
+			delBtn.Name = "delPlaylistBtn";
 			delBtn.Text = "Delete";
 			delBtn.Click += new System.EventHandler(this.delPlaylistBtn_Click);
 

@@ -69,7 +69,7 @@ namespace EvraLix.FlipShow
             this.mLoopCheckBox.Size = new System.Drawing.Size(56, 24);
             this.mLoopCheckBox.TabIndex = 0;
             this.mLoopCheckBox.Text = "Loop";
-            this.mLoopCheckBox.CheckedChanged += new System.EventHandler(this.CheckBox1CheckedChanged);
+            this.mLoopCheckBox.CheckedChanged += new System.EventHandler(this.MLoopCheckBoxCheckedChanged);
             // 
             // mNameCtrl
             // 
@@ -113,13 +113,13 @@ namespace EvraLix.FlipShow
         /// <summary>
         /// Setting Checked from SetPlaylist also raises this, writing the same value back.
         /// </summary>
-        private void CheckBox1CheckedChanged( object sender, EventArgs e )
+        private void MLoopCheckBoxCheckedChanged( object sender, EventArgs e )
         {
             mPlaylist.Loop = mLoopCheckBox.Checked;
         }
 
         /// <summary>
-        /// A name of only spaces disables Save, though validation would accept it after trimming.
+        /// A name of only spaces disables Save, as validation refuses it too.
         /// </summary>
         private void MNameCtrlTextChanged( object sender, EventArgs e )
         {

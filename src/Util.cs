@@ -8,7 +8,7 @@ namespace EvraLix.FlipShow
 	using System.Collections;
 
 	/// <summary>
-	/// Miscellaneous utility funcions
+	/// Miscellaneous utility functions
 	/// </summary>
 	public class Util
 	{

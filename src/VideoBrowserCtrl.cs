@@ -159,7 +159,7 @@ namespace EvraLix.FlipShow
 						this.mFileListCtrl.Items.Add(lFI.Name);
 				}
 			}
-			catch(Exception lException)
+			catch(Exception)
 			{
 				//Fail silently
 			}
@@ -184,7 +184,7 @@ namespace EvraLix.FlipShow
 				// false means the slide disposes itself on its last transition out.
 				this.mApp.Presentation.ChangeSlide(new VideoSlide( this.mApp.Presentation, this.GetSelectedFilePath(), false));
 			}
-			catch(Exception lException)
+			catch(Exception)
 			{
 				MessageBox.Show("Unable to open video file. Possibly, unrecognized file type.");
 			}

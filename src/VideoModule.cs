@@ -28,10 +28,10 @@ namespace EvraLix.FlipShow
 
 		public TreeNode GetConfigTreeNode()
 		{
-			TreeNode ltn = new TreeNode("Videos");
+			TreeNode lNode = new TreeNode("Videos");
 			// The Tag carries the panel shown for this node.
-			ltn.Tag = new VideoConfigPanel(this);
-			return ltn;
+			lNode.Tag = new VideoConfigPanel(this);
+			return lNode;
 		}
 
 		public void SetDefaultConfig()
