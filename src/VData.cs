@@ -1,17 +1,7 @@
-using System.Windows.Forms;
 using Microsoft.DirectX;
-using Microsoft.DirectX.Direct3D;
 
 namespace EvraLix.FlipShow
 {
-	public enum Direction
-	{
-		Left,
-		Right,
-		Up,
-		Down 
-	}
-
     /// <summary>
     /// Vertex data: a 2D position, an RGBA colour and a texture coordinate.
     /// </summary>
@@ -21,6 +11,4 @@ namespace EvraLix.FlipShow
         public Vector4 Color;
 		public Vector2 UV;
     }
-
-
 }

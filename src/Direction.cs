@@ -1,0 +1,10 @@
+namespace EvraLix.FlipShow
+{
+	public enum Direction
+	{
+		Left,
+		Right,
+		Up,
+		Down 
+	}
+}
