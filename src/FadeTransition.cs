@@ -104,24 +104,24 @@ namespace EvraLix.FlipShow
 		{
 			if(Active)
 			{
-				bool backgroundEqual = true;
+				bool separateBackgrounds = true;
 				// When both slides share one background it is updated once here and kept out of
 				// each slide's own update, so it does not advance twice per frame.
 				if(mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background)
 				{
 					mOldSlide.Background.Update();
-					backgroundEqual = false;
+					separateBackgrounds = false;
 				}
 				if(mFadeout)
 				{
-					if(backgroundEqual)
+					if(separateBackgrounds)
 						mOldSlide.Background.Update();
 					
 					mOldSlide.Update();
 				}
 				if(mFadein)
 				{
-					if(backgroundEqual)
+					if(separateBackgrounds)
 					mNewSlide.Background.Update();
 					
 					mNewSlide.Update();
@@ -135,13 +135,13 @@ namespace EvraLix.FlipShow
 			mDevice.Transform.World = Matrix.Identity;
 			if(Active)
 			{
-				bool backgroundEqual = true;
+				bool separateBackgrounds = true;
 				// A shared background is drawn once straight to the screen, and each faded slide
 				// is then drawn without it so the background itself never fades.
 				if(mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background)
 				{
 					mOldSlide.Background.Render(mPresentation.BGEffect);
-					backgroundEqual = false;
+					separateBackgrounds = false;
 				}
 
 				mDevice.RenderState.AlphaBlendEnable = true;
@@ -156,9 +156,9 @@ namespace EvraLix.FlipShow
 				
 				long nowTime = DateTime.Now.Ticks;
 				
-				// DateTime ticks are 100 ns, so the alpha step is 1/200 of the elapsed
-				// milliseconds: 25.5 ms moves alpha by about 0.13, and a full fade from 255 to 0
-				// takes about 51 seconds of ticks, i.e. 510000000 ticks.
+				// DateTime ticks are 100 ns, so the alpha step is half the elapsed milliseconds:
+				// 25.5 ms moves alpha by about 12.75, and a full fade from 255 to 0 takes
+				// 5100000 ticks, about half a second.
 				float fadeMod = (nowTime - mLastTime) * (1.0f/20000.0f);
 				
 				if(mFadeout)
@@ -172,7 +172,7 @@ namespace EvraLix.FlipShow
 					mDevice.Clear (ClearFlags.Target, Color.FromArgb(0,0,0,0),1.0f, 0);
 					
 					
-					if(backgroundEqual)
+					if(separateBackgrounds)
 						mOldSlide.Background.Render(mPresentation.BGEffect);
 
 					mOldSlide.Render();
@@ -189,10 +189,10 @@ namespace EvraLix.FlipShow
 					for(int i = 0; i < 4; i++)
 					{
 						
-						UInt32 testval = (UInt32)verts[i].Color;
-						testval &= 0x00ffffff;
-						testval |= (alphaval << 24);
-						verts[i].Color = (int)testval;
+						UInt32 color = (UInt32)verts[i].Color;
+						color &= 0x00ffffff;
+						color |= (alphaval << 24);
+						verts[i].Color = (int)color;
 					}
 					mVBuffer.Unlock();
 					
@@ -219,7 +219,7 @@ namespace EvraLix.FlipShow
 					mDevice.SetRenderTarget(0, inLevel);
 					mDevice.Clear (ClearFlags.Target, Color.FromArgb(0,0,0,0),1.0f, 0);
 
-					if(backgroundEqual)
+					if(separateBackgrounds)
 						mNewSlide.Background.Render(mPresentation.BGEffect);
 
 					mNewSlide.Render();
@@ -233,10 +233,10 @@ namespace EvraLix.FlipShow
 					for(int i = 0; i < 4; i++)
 					{
 						
-						UInt32 testval = (UInt32)verts[i].Color;
-						testval &= 0x00ffffff;
-						testval |= (alphaval << 24);
-						verts[i].Color = (int)testval;
+						UInt32 color = (UInt32)verts[i].Color;
+						color &= 0x00ffffff;
+						color |= (alphaval << 24);
+						verts[i].Color = (int)color;
 					}
 					mVBuffer.Unlock();
 					

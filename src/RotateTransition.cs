@@ -218,20 +218,20 @@ namespace EvraLix.FlipShow
 		{
 			if(Active)
 			{
-				bool backgroundEqual = true;
+				bool separateBackgrounds = true;
 				// A shared background is updated once rather than in both slide branches below, so
 				// it advances only once per frame.
 				if(mOldSlide.Background == mNewSlide.Background)
 				{
 					mOldSlide.Background.Update();
-					backgroundEqual = false;
+					separateBackgrounds = false;
 				}
-				if(backgroundEqual)
+				if(separateBackgrounds)
 					mOldSlide.Background.Update();
 				
 				mOldSlide.Update();
 				
-				if(backgroundEqual)
+				if(separateBackgrounds)
 					mNewSlide.Background.Update();
 				
 				mNewSlide.Update();
@@ -242,13 +242,13 @@ namespace EvraLix.FlipShow
 		{
 			if(Active)
 			{	
-				bool backgroundEqual = true;
+				bool separateBackgrounds = true;
 				// Update and Render read both slides without a null check; Reset refuses a null
 				// slide, so both are set whenever the transition is active.
 				if(mOldSlide.Background == mNewSlide.Background)
 				{
 					mOldSlide.Background.Render(mPresentation.BGEffect);
-					backgroundEqual = false;
+					separateBackgrounds = false;
 				}
 				else
 				{
@@ -307,7 +307,7 @@ namespace EvraLix.FlipShow
 				mDevice.SetRenderTarget(0, outLevel);
 				mDevice.Clear(ClearFlags.Target, Color.FromArgb(0,0,0,0), 1.0f, 0);
 				
-				if(backgroundEqual)
+				if(separateBackgrounds)
 					mOldSlide.Background.Render(mPresentation.BGEffect);
 				
 				mOldSlide.Render();
@@ -328,7 +328,7 @@ namespace EvraLix.FlipShow
 				mDevice.Clear(ClearFlags.Target, Color.FromArgb(0,0,0,0), 1.0f, 0);
 				
 				
-				if(backgroundEqual)
+				if(separateBackgrounds)
 					mNewSlide.Background.Render(mPresentation.BGEffect);
 				
 				mNewSlide.Render();
@@ -354,7 +354,7 @@ namespace EvraLix.FlipShow
 
 				// Ticks are 100 ns, so the rotation gains 2 radians per 5000000 ticks (half a
 				// second); reaching pi takes about 0.785 s.
-				mRotation += (nowTime - mLastTime) * (float)(2.0/ (float)(5000000));
+				mRotation += (nowTime - mLastTime) * (2.0f / 5000000);
 				
 				// The turn ends at pi, a half turn, when the back face showing the new slide faces
 				// the camera.

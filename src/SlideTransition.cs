@@ -33,11 +33,11 @@ namespace EvraLix.FlipShow
 			mDevice						= vPresentation.D3DDevice;
 			mPresentation				= vPresentation;
 			mDirection					= vDirection;
-			PresentationStyle PS		= vPresentation.Style;
-			mTransitioninTexture		= new Texture( mDevice, PS.Width, PS.Height, 1,
+			PresentationStyle style		= vPresentation.Style;
+			mTransitioninTexture		= new Texture( mDevice, style.Width, style.Height, 1,
 								Usage.RenderTarget,
 								Format.A8R8G8B8, Pool.Default );
-			mTransitionoutTexture		= new Texture( mDevice, PS.Width, PS.Height, 1,
+			mTransitionoutTexture		= new Texture( mDevice, style.Width, style.Height, 1,
 								Usage.RenderTarget,
 								Format.A8R8G8B8, Pool.Default );
 
@@ -100,17 +100,17 @@ namespace EvraLix.FlipShow
 		{
 			if ( Active )
 			{
-				bool UseOldBG = true;
+				bool separateBackgrounds = true;
 				// When both slides share a background it is updated once and not moved with either
 				// slide.
 				if ( mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background )
 				{
 					mOldSlide.Background.Update();
-					UseOldBG = false;
+					separateBackgrounds = false;
 				}
 				if ( mTransitionout )
 				{
-					if ( UseOldBG )
+					if ( separateBackgrounds )
 					{
 						mOldSlide.Background.Update();
 					}
@@ -118,7 +118,7 @@ namespace EvraLix.FlipShow
 				}
 				if ( mTransitionin )
 				{
-					if ( UseOldBG )
+					if ( separateBackgrounds )
 					{
 						mNewSlide.Background.Update();
 					}
@@ -130,13 +130,13 @@ namespace EvraLix.FlipShow
 		{
 			if ( Active )
 			{
-				bool UseOldBG = true;
+				bool separateBackgrounds = true;
 				// A shared background is drawn once straight to the screen so it stays still, and
 				// only the slides themselves slide.
 				if ( mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background )
 				{
 					mOldSlide.Background.Render(mPresentation.BGEffect);
-					UseOldBG = false;
+					separateBackgrounds = false;
 				}
 				long now					= DateTime.Now.Ticks;
 				mDevice.Transform.View		= mView;
@@ -162,7 +162,7 @@ namespace EvraLix.FlipShow
 					Microsoft.DirectX.Direct3D.Surface OutLevel = mTransitionoutTexture.GetSurfaceLevel(0);
 					mDevice.SetRenderTarget( 0, OutLevel );
 					mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
-					if ( UseOldBG )
+					if ( separateBackgrounds )
 					{
 						mOldSlide.Background.Render( mPresentation.BGEffect );
 					}
@@ -217,7 +217,7 @@ namespace EvraLix.FlipShow
 					Microsoft.DirectX.Direct3D.Surface InLevel = mTransitioninTexture.GetSurfaceLevel(0);
 					mDevice.SetRenderTarget( 0, InLevel );
 					mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
-					if ( UseOldBG )
+					if ( separateBackgrounds )
 					{
 						mNewSlide.Background.Render( mPresentation.BGEffect );
 					}

@@ -35,11 +35,11 @@ namespace EvraLix.FlipShow
 			mDevice						= vPresentation.D3DDevice;
 			mPresentation				= vPresentation;
 			mIn							= vIn;
-			PresentationStyle PS		= vPresentation.Style;
-			mTransitioninTexture		= new Texture( mDevice, PS.Width, PS.Height, 1,
+			PresentationStyle style		= vPresentation.Style;
+			mTransitioninTexture		= new Texture( mDevice, style.Width, style.Height, 1,
 								Usage.RenderTarget,
 								Format.A8R8G8B8, Pool.Default );
-			mTransitionoutTexture		= new Texture( mDevice, PS.Width, PS.Height, 1,
+			mTransitionoutTexture		= new Texture( mDevice, style.Width, style.Height, 1,
 								Usage.RenderTarget,
 								Format.A8R8G8B8, Pool.Default );
 			// Eight vertices make two strips: vertices 0-3 are the left half and 4-7 the right
@@ -92,15 +92,15 @@ namespace EvraLix.FlipShow
 		{
 			if ( Active )
 			{
-				bool UseOldBG = true;
+				bool separateBackgrounds = true;
 				if ( mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background )
 				{
 					mOldSlide.Background.Update();
-					UseOldBG = false;
+					separateBackgrounds = false;
 				}
 				if ( mTransitionout )
 				{
-					if ( UseOldBG )
+					if ( separateBackgrounds )
 					{
 						mOldSlide.Background.Update();
 					}
@@ -108,7 +108,7 @@ namespace EvraLix.FlipShow
 				}
 				if ( mTransitionin )
 				{
-					if ( UseOldBG )
+					if ( separateBackgrounds )
 					{
 						mNewSlide.Background.Update();
 					}
@@ -120,11 +120,11 @@ namespace EvraLix.FlipShow
 		{
 			if ( Active )
 			{
-				bool UseOldBG = true;
+				bool separateBackgrounds = true;
 				if ( mOldSlide != null && mNewSlide != null && mOldSlide.Background == mNewSlide.Background )
 				{
 					mOldSlide.Background.Render(mPresentation.BGEffect);
-					UseOldBG = false;
+					separateBackgrounds = false;
 				}
 				long now					= DateTime.Now.Ticks;
 				mDevice.Transform.View		= mView;
@@ -156,7 +156,7 @@ namespace EvraLix.FlipShow
 						Microsoft.DirectX.Direct3D.Surface OutLevel = mTransitionoutTexture.GetSurfaceLevel(0);
 						mDevice.SetRenderTarget( 0, OutLevel );
 						mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
-						if ( UseOldBG )
+						if ( separateBackgrounds )
 						{
 							mOldSlide.Background.Render( mPresentation.BGEffect );
 						}
@@ -225,7 +225,7 @@ namespace EvraLix.FlipShow
 						Microsoft.DirectX.Direct3D.Surface OutLevel = mTransitionoutTexture.GetSurfaceLevel(0);
 						mDevice.SetRenderTarget( 0, OutLevel );
 						mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
-						if ( UseOldBG )
+						if ( separateBackgrounds )
 						{
 							mOldSlide.Background.Render( mPresentation.BGEffect );
 						}
@@ -254,7 +254,7 @@ namespace EvraLix.FlipShow
 						Microsoft.DirectX.Direct3D.Surface InLevel = mTransitioninTexture.GetSurfaceLevel(0);
 						mDevice.SetRenderTarget( 0, InLevel );
 						mDevice.Clear( ClearFlags.Target, Color.FromArgb(0), 0, 0 );
-						if ( UseOldBG )
+						if ( separateBackgrounds )
 						{
 							mNewSlide.Background.Render( mPresentation.BGEffect );
 						}
