@@ -39,12 +39,12 @@ namespace EvraLix.FlipShow
 			long vCurTicks = DateTime.Now.Ticks;
 			// DateTime ticks are 100 ns, so there are 10,000,000 per second. For example,
 			// 2,000,000 elapsed ticks give 0.2 s, and at mRate 0.5 appTime advances by 0.1.
-			float vNumSec = (vCurTicks - mOldTicks) / (10.0f*1000.0f*1000.0f);
+			float vNumSec = (vCurTicks - mOldTicks) / (float)TimeSpan.TicksPerSecond;
 			mTime += mRate * vNumSec;
 			mOldTicks = vCurTicks;
 
 			mEffect.SetValue( "worldViewProj", Matrix.Identity );
-			mEffect.SetValue( "appTime", (float)mTime );
+			mEffect.SetValue( "appTime", mTime );
 		}
 
 		/// <summary>

@@ -14,7 +14,7 @@ using D3DDevice = Microsoft.DirectX.Direct3D.Device;
 namespace EvraLix.FlipShow
 {
 	/// <summary>
-	/// This class manages the slide displaying by holing the current
+	/// This class manages the slide displaying by holding the current
 	/// slide and transitions to adjacent slides.  It also acts as
 	/// a control for the PresentationFrm
 	/// </summary>
@@ -60,7 +60,7 @@ namespace EvraLix.FlipShow
             try
             {
 
-				D3DDevice mDevice = mPresFrm.D3DDevice;
+				D3DDevice vDevice = mPresFrm.D3DDevice;
 
 				long vNewTicks = System.DateTime.Now.Ticks;
                 if (mPreviewSlide != null)
@@ -79,12 +79,12 @@ namespace EvraLix.FlipShow
                 if (mPreviewEnabled 
                     && (vNewTicks - mOldPreviewTicks) >= 1800000L)
                 {
-                    Surface vSurf = mDevice.GetRenderTarget(0);
-                    mDevice.SetRenderTarget(0, mPreviewControl.BackBuffer);
+                    Surface vSurf = vDevice.GetRenderTarget(0);
+                    vDevice.SetRenderTarget(0, mPreviewControl.BackBuffer);
 
-                    mDevice.BeginScene();
+                    vDevice.BeginScene();
                     {
-                        mDevice.Clear(ClearFlags.Target, Color.FromArgb(0x00, 0, 0, 0), 1.0f, 0);
+                        vDevice.Clear(ClearFlags.Target, Color.FromArgb(0x00, 0, 0, 0), 1.0f, 0);
 
                         if (mPreviewSlide != null)
                         {
@@ -92,9 +92,9 @@ namespace EvraLix.FlipShow
                             mPreviewSlide.Render();
                         }
                     }
-                    mDevice.EndScene();
+                    vDevice.EndScene();
                     mPreviewControl.Present();
-                    mDevice.SetRenderTarget(0, vSurf);
+                    vDevice.SetRenderTarget(0, vSurf);
                     vSurf.Dispose();
 
                     mOldPreviewTicks = vNewTicks;
@@ -110,7 +110,7 @@ namespace EvraLix.FlipShow
                 mOldTicks = vNewTicks;
 
 
-                if (mDevice == null)
+                if (vDevice == null)
                 {
                     mMutex.ReleaseMutex();
                     return;
@@ -132,13 +132,13 @@ namespace EvraLix.FlipShow
                         ChangeMainSlide(mBlackoutSlide);
                 }            
 			
-				mDevice.BeginScene();
-                mDevice.Clear(ClearFlags.Target | ClearFlags.ZBuffer,
+				vDevice.BeginScene();
+                vDevice.Clear(ClearFlags.Target | ClearFlags.ZBuffer,
                     Color.Black, 1.0f, 0);
 
-				mDevice.RenderState.ZBufferEnable = false;
-				mDevice.RenderState.ZBufferFunction = Compare.Less;
-				mDevice.RenderState.ZBufferWriteEnable = false;
+				vDevice.RenderState.ZBufferEnable = false;
+				vDevice.RenderState.ZBufferFunction = Compare.Less;
+				vDevice.RenderState.ZBufferWriteEnable = false;
 
 				if (mCurTransition.Active)
 				{
@@ -149,8 +149,8 @@ namespace EvraLix.FlipShow
                     mCurSlide.Background.Render(mBGEffect);
                     mCurSlide.Render();
 				}
-				mDevice.EndScene();
-				mDevice.Present();
+				vDevice.EndScene();
+				vDevice.Present();
                 mMutex.ReleaseMutex();
             }
             catch

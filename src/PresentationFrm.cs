@@ -27,8 +27,8 @@ namespace EvraLix.FlipShow
 			{
 				// With more than one adapter the device goes on the second one, so slides land on
 				// the second monitor; otherwise the first is shared with the operator.
-				int AdapterOrdinal = Manager.Adapters.Count > 1 ? 1 : 0;
-				AdapterInformation info = Manager.Adapters[AdapterOrdinal];
+				int adapterOrdinal = Manager.Adapters.Count > 1 ? 1 : 0;
+				AdapterInformation info = Manager.Adapters[adapterOrdinal];
 				PresentParameters parameters = new PresentParameters();
 				parameters.Windowed = true;
 				parameters.SwapEffect = SwapEffect.Discard;
@@ -36,10 +36,10 @@ namespace EvraLix.FlipShow
 				parameters.EnableAutoDepthStencil = true;
 				parameters.AutoDepthStencilFormat = DepthFormat.D16;
 
-					mDevice = new Device(AdapterOrdinal, DeviceType.Hardware, this, CreateFlags.HardwareVertexProcessing, new PresentParameters[]{parameters});
+					mDevice = new Device(adapterOrdinal, DeviceType.Hardware, this, CreateFlags.HardwareVertexProcessing, new PresentParameters[]{parameters});
 				// Adapter 0 means one monitor: a 640x480 window matching the 640x480 base that
 				// PresentationStyle scales from.
-				if(AdapterOrdinal == 0)
+				if(adapterOrdinal == 0)
 				{
 					ClientSize = new Size(640,480);
 					mStyle = new PresentationStyle(640,480);
@@ -48,7 +48,7 @@ namespace EvraLix.FlipShow
 				else
 				{
 					////Size the window and client area properly.
-					Screen s = Screen.AllScreens[AdapterOrdinal];
+					Screen s = Screen.AllScreens[adapterOrdinal];
 					this.Location = new Point(s.Bounds.Left,s.Bounds.Top);
 					// Borderless and topmost so the client area covers the whole second screen.
 					FormBorderStyle = FormBorderStyle.None;

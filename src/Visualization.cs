@@ -154,10 +154,10 @@ namespace EvraLix.FlipShow
             mBuffer.Start(true);
             int lCaptureCursor;
             int lReadCursor;
-            mBuffer.GetCurrentPosition(out lReadCursor, out lCaptureCursor);
+            mBuffer.GetCurrentPosition(out lCaptureCursor, out lReadCursor);
 
             //Get the number of bytes that are available to read, adjusted to align with the notifications from the non-locking calls.
-            int lLockSize = lCaptureCursor - mNextCaptureOffset;
+            int lLockSize = lReadCursor - mNextCaptureOffset;
             if (lLockSize < 0)
                 lLockSize += mBufferSize;
             lLockSize -= (lLockSize % mNotifySize);
@@ -177,7 +177,7 @@ namespace EvraLix.FlipShow
                 lBytes = (byte[])mBuffer.Read(mNextCaptureOffset, typeof(byte), LockFlag.None, lLockSize / 2);
                 for( int i=0; i<FFTSize; i++)
                 {
-                    mArray[i].Re = (float)lBytes[i];
+                    mArray[i].Re = lBytes[i];
                     mArray[i].Im = 0;
                 }
                 // Transforms mArray in place; FFTSize (1024) must stay a power of two.
