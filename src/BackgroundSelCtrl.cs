@@ -213,9 +213,9 @@ namespace EvraLix.FlipShow
 
 		private void mBackgroundType_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			String lAlg = mBackgroundType.SelectedItem as String;
+			String lType = mBackgroundType.SelectedItem as String;
 
-			if (lAlg == "Parent")
+			if (lType == "Parent")
 			{
 				// A new default background is created only when the type actually changes.
 				// Reselecting the same type keeps its settings, while switching type discards the
@@ -226,7 +226,7 @@ namespace EvraLix.FlipShow
 					mBackground = new ParentBackground(mPresentation);
 				}
 			}
-			else if (lAlg == "Colored")
+			else if (lType == "Colored")
 			{
 				if (!(mBackground is ColoredBackground))
 				{
@@ -234,7 +234,7 @@ namespace EvraLix.FlipShow
 					mBackground = new ColoredBackground(mPresentation);
 				}
 			}
-			else if (lAlg == "Image")
+			else if (lType == "Image")
 			{
 				if (!(mBackground is ImageBackground))
 				{
@@ -242,7 +242,7 @@ namespace EvraLix.FlipShow
 					mBackground = new ImageBackground(mPresentation);
 				}
 			}
-			else if (lAlg == "Video")
+			else if (lType == "Video")
 			{
 				if (!(mBackground is VideoBackground))
 				{
@@ -250,7 +250,7 @@ namespace EvraLix.FlipShow
 					mBackground = new VideoBackground(mPresentation);
 				}
 			}
-			else if (lAlg == "Visualization")
+			else if (lType == "Visualization")
 			{
 				if (!(mBackground is VisualizationBackground))
 				{
@@ -260,12 +260,12 @@ namespace EvraLix.FlipShow
 			}
 			else
 			{
-				MessageBox.Show("Error Selecting Background Type: " + lAlg);
+				MessageBox.Show("Error Selecting Background Type: " + lType);
 			}
 
 
 			// A Parent background has nothing to configure.
-			if (lAlg == "Parent")
+			if (lType == "Parent")
 			{
 				mConfigureBtn.Enabled = false;
 			}

@@ -181,7 +181,6 @@ namespace EvraLix.FlipShow
 			Device device = mPresentation.D3DDevice;
 			// All three bindings must be in place before the draw. Unlike ImageBackground.Render,
 			// nothing is saved or restored here.
-			device.SetStreamSource(0, mVBuffer, 0);
 			device.VertexDeclaration = mVertexDecl;
 			device.SetStreamSource(0, mVBuffer, 0);
 			device.Indices = mIBuffer;

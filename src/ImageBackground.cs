@@ -185,7 +185,7 @@ namespace EvraLix.FlipShow
 			mSB.Capture();
 			// Texture stage 0 and Wrap0 are also saved by hand and put back before the state block
 			// is applied.
-			BaseTexture srcTexture = device.GetTexture(0);
+			BaseTexture oldTexture = device.GetTexture(0);
 			WrapCoordinates oldWrap = device.RenderState.Wrap0;
 
 			// Modify states
@@ -212,7 +212,7 @@ namespace EvraLix.FlipShow
 			vEffect.End();
 	
 			// Restore states.
-			device.SetTexture(0, srcTexture);
+			device.SetTexture(0, oldTexture);
 			device.RenderState.Wrap0 = oldWrap;
 			mSB.Apply();
 		}

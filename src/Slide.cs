@@ -47,13 +47,13 @@ namespace EvraLix.FlipShow
                 if (vParent == null && vType == typeof(ParentProgramItem))
                 {
                     String vTitle = vNode.Attributes["Title"].Value;
-                    ParentProgramItem vReMe = new ParentProgramItem(vTitle);
+                    ParentProgramItem vParentItem = new ParentProgramItem(vTitle);
                     foreach (XmlNode vChildNode in vNode.ChildNodes)
                     {
-                        ProgramItem vChild = ProgramItem.LoadElement(vChildNode, vReMe);
-                        vReMe.Children.Add(vChild as ChildProgramItem);
+                        ProgramItem vChild = ProgramItem.LoadElement(vChildNode, vParentItem);
+                        vParentItem.Children.Add(vChild as ChildProgramItem);
                     }
-                    return vReMe;
+                    return vParentItem;
                 }
                 else
                 {
@@ -333,7 +333,7 @@ namespace EvraLix.FlipShow
         {
             if (!mDisposed && vDisposing)
             {
-                mVBuffer.Dispose(); ;
+                mVBuffer.Dispose();
                 mTexture.Dispose();
                 mSB.Dispose();
             }

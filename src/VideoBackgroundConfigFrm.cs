@@ -107,7 +107,7 @@ namespace EvraLix.FlipShow
 			this.mBrowseBtn.Text = "Browse";
 			this.mBrowseBtn.Click += new System.EventHandler(this.mBrowseBtn_Click);
 			// 
-			// ImageBackgroundConfigFrm
+			// VideoBackgroundConfigFrm
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(408, 102);
@@ -119,7 +119,7 @@ namespace EvraLix.FlipShow
 			this.Controls.Add(this.mOkBtn);
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = "ImageBackgroundConfigFrm";
+			this.Name = "VideoBackgroundConfigFrm";
 			this.ShowInTaskbar = false;
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
