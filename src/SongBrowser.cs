@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace EvraLix.FlipShow
 {
 	/// <summary>
-	/// SongBrowser is a Derived class of SlideBrowser to support a song editor and song singstring based slides
+	/// SongBrowser is a Derived class of SlideBrowser to support a song editor and song based slides
 	/// and playlists
 	/// </summary>
 	public class SongBrowser : SlideBrowser

@@ -199,7 +199,7 @@ namespace EvraLix.FlipShow
 			// 
 			this.mCreateSongItem.Index = 0;
 			this.mCreateSongItem.Text = "Create Song";
-			this.mCreateSongItem.Click += new System.EventHandler(this.createSong_Click);
+			this.mCreateSongItem.Click += new System.EventHandler(this.mCreateSongItem_Click);
 			// 
 			// mEditSongItem
 			// 
@@ -323,7 +323,7 @@ namespace EvraLix.FlipShow
 		}
 		#endregion
 
-		private void createSong_Click(object sender, System.EventArgs e)
+		private void mCreateSongItem_Click(object sender, System.EventArgs e)
 		{
 			SongEditorFrm editSong = new SongEditorFrm(mSongModule);
 			if (editSong.ShowDialog(this) == DialogResult.OK)
@@ -417,10 +417,10 @@ namespace EvraLix.FlipShow
 			string text = this.mSearchBoxCtrl.Text.Replace("'", "");
 			text = text.Replace(".", "");
 			text = text.Replace(",", "");
-			char[] deliminator = {' '};
+			char[] delimiter = {' '};
 			// Consecutive spaces yield empty words; an empty query word matches because song text
 			// also splits into empty words at its trailing space.
-			string[] strWords = text.Split(deliminator);
+			string[] searchWords = text.Split(delimiter);
 			foreach (Song song in this.mSongModule.Songs)
 			{
 				//create big word-list out of song
@@ -434,11 +434,11 @@ namespace EvraLix.FlipShow
 						songText += line.Replace(",", " ").Replace(".", "").Replace("'", "")+' ';
 					}
 				}
-				string[] songWords = songText.Split(deliminator);
+				string[] songWords = songText.Split(delimiter);
 				
 				//see if every search word is contained in this song's word list
 				bool songMatches = true;
-				foreach (string searchWord in strWords)
+				foreach (string searchWord in searchWords)
 				{
 					bool matches = false;
 					foreach (string songWord in songWords)

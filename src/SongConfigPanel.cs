@@ -173,7 +173,7 @@ namespace EvraLix.FlipShow
             this.mSSPSongPath.Size = new System.Drawing.Size(144, 20);
             this.mSSPSongPath.TabIndex = 17;
             this.mSSPSongPath.Text = "";
-            this.mSSPSongPath.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.mSSPSongPath.TextChanged += new System.EventHandler(this.mSSPSongPath_TextChanged);
             // 
             // mOutlinePanel
             // 
@@ -204,7 +204,7 @@ namespace EvraLix.FlipShow
             this.mSSPBrowseBtn.Name = "mSSPBrowseBtn";
             this.mSSPBrowseBtn.TabIndex = 18;
             this.mSSPBrowseBtn.Text = "Browse...";
-            this.mSSPBrowseBtn.Click += new System.EventHandler(this.button1_Click);
+            this.mSSPBrowseBtn.Click += new System.EventHandler(this.mSSPBrowseBtn_Click);
             // 
             // SongConfigPanel
             // 
@@ -240,7 +240,7 @@ namespace EvraLix.FlipShow
             this.mInfoPanel.BackColor = StanzaSlide.InfoColor;
             this.mLyricPanel.BackColor = StanzaSlide.LyricColor;
             this.mOutlinePanel.BackColor = StanzaSlide.OutlineColor;
-            this.mBackgroundSel.SetBackground((IBackground)StanzaSlide.SBackground);
+            this.mBackgroundSel.SetBackground(StanzaSlide.SBackground);
 
             this.mSSPSongPath.Text = SongModule.SSPSongPath;
            
@@ -355,7 +355,7 @@ namespace EvraLix.FlipShow
             vDialog.Dispose();
         }
 
-        private void textBox1_TextChanged(object sender, System.EventArgs e)
+        private void mSSPSongPath_TextChanged(object sender, System.EventArgs e)
         {
 
         }
@@ -364,7 +364,7 @@ namespace EvraLix.FlipShow
         /// The chosen folder only fills the text box; it is applied when UpdateSettings compares it
         /// with the stored path.
         /// </summary>
-        private void button1_Click(object sender, System.EventArgs e)
+        private void mSSPBrowseBtn_Click(object sender, System.EventArgs e)
         {
             if (mSSPDirBrowser.ShowDialog(this) == DialogResult.OK)
             {

@@ -18,7 +18,7 @@ namespace EvraLix.FlipShow
 		private System.Windows.Forms.TextBox mComposerBox;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.TextBox mCopyrightBox;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button mCancelBtn;
         private System.Windows.Forms.TextBox mStanzaBox;
         private ListBox mStanzaListBox;
 		private  Song mSong;
@@ -88,7 +88,6 @@ namespace EvraLix.FlipShow
             mStanzaListBox.Items.Clear();
             foreach (Stanza vStanza in mSong.Stanzas)
             {
-                vStanza.GetType();
                 mStanzaListBox.Items.Add("Stanza " + vStanzaCounter);
                 vStanzaCounter++;
             }           
@@ -123,7 +122,7 @@ namespace EvraLix.FlipShow
             this.mComposerBox = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.mCopyrightBox = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.mCancelBtn = new System.Windows.Forms.Button();
             this.mStanzaBox = new System.Windows.Forms.TextBox();
             this.mStanzaListBox = new System.Windows.Forms.ListBox();
             this.mCreateStanzaBtn = new System.Windows.Forms.Button();
@@ -191,15 +190,15 @@ namespace EvraLix.FlipShow
             this.mCopyrightBox.TabIndex = 2;
             this.mCopyrightBox.Text = "";
             // 
-            // button1
+            // mCancelBtn
             // 
-            this.button1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.Location = new System.Drawing.Point(384, 64);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(96, 24);
-            this.button1.TabIndex = 6;
-            this.button1.Text = "Cancel";
+            this.mCancelBtn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.mCancelBtn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.mCancelBtn.Location = new System.Drawing.Point(384, 64);
+            this.mCancelBtn.Name = "mCancelBtn";
+            this.mCancelBtn.Size = new System.Drawing.Size(96, 24);
+            this.mCancelBtn.TabIndex = 6;
+            this.mCancelBtn.Text = "Cancel";
             // 
             // mStanzaBox
             // 
@@ -251,7 +250,7 @@ namespace EvraLix.FlipShow
             this.Controls.Add(this.mCopyrightBox);
             this.Controls.Add(this.mComposerBox);
             this.Controls.Add(this.mTitleBox);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.mCancelBtn);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.mSaveBtn);
@@ -275,7 +274,7 @@ namespace EvraLix.FlipShow
 
             // The duplicate check is skipped when an existing song keeps its exact title, because
             // otherwise it would match itself.
-            if (mNewSong || (!mNewSong && mSong.Title!=mTitleBox.Text))
+            if (mNewSong || mSong.Title != mTitleBox.Text)
             {
                 if (mSongModule.Exists(mTitleBox.Text))
                 {
@@ -309,7 +308,7 @@ namespace EvraLix.FlipShow
             mStanzaBox.Text = "";
             if (mStanzaListBox.SelectedIndex >= 0)
             {
-                mCurStanza = (Stanza)mSong.Stanzas[mStanzaListBox.SelectedIndex];
+                mCurStanza = mSong.Stanzas[mStanzaListBox.SelectedIndex];
                 foreach (string vLine in mCurStanza.Lines)
                     mStanzaBox.Text += vLine + "\r\n";
                 // Removes the CR/LF left after the last line, so saving and reopening does not add
@@ -331,8 +330,8 @@ namespace EvraLix.FlipShow
         }
 
         /// <summary>
-        /// Splitting on CR and then trimming a leading LF turns "a\r\nb" back into "a","b". An
-        /// empty box gives one empty line.
+        /// Splitting on LF and then trimming a trailing CR turns "a\r\nb" and "a\nb" back into
+        /// "a","b". An empty box gives one empty line.
         /// </summary>
         private void UpdateStanza()
         {
@@ -343,7 +342,7 @@ namespace EvraLix.FlipShow
                 char[] vChars = vBreakString.ToCharArray(); 
                 mCurStanza.Lines.Clear();
                 foreach (string vLine in mStanzaBox.Text.Split(vChars))
-                    mCurStanza.Lines.Add(vLine.TrimEnd((char)'\r'));
+                    mCurStanza.Lines.Add(vLine.TrimEnd('\r'));
             }        
         }
 

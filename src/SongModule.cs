@@ -33,24 +33,24 @@ namespace EvraLix.FlipShow
 				String[] files = Directory.GetFiles(sSSPSongPath, "*.sbsong");
 				foreach (String file in files)
 				{
-					SongShowSong sSS;
+					SongShowSong imported;
 					try
 					{
-						sSS = new SongShowSong(file);
+						imported = new SongShowSong(file);
 					}
 					catch {continue;}
 					
 					Song song = new Song();
-					song.Title = sSS.Title;
-					song.Composer = sSS.Composer;
-					song.Copyright = sSS.Copyright;
+					song.Title = imported.Title;
+					song.Composer = imported.Composer;
+					song.Copyright = imported.Copyright;
 					
 					// Imported stanza text separates lines with "\r", and any "\n" that follows is
 					// trimmed from the next line, so both "\r" and "\r\n" endings give the same
 					// lines.
 					char[] splitSep = "\r".ToCharArray();
 					
-					foreach (string stanza in sSS.Stanzas)
+					foreach (string stanza in imported.Stanzas)
 					{
 						Stanza newStanza = new Stanza();
 						foreach (string line in stanza.Split(splitSep))

@@ -31,27 +31,27 @@ namespace EvraLix.FlipShow
 						case 1:
 							// Eight bytes follow the id before the one-byte length of the text.
 							br.BaseStream.Seek(8, SeekOrigin.Current);
-							count = (int)br.ReadByte();
+							count = br.ReadByte();
 							data = br.ReadChars(count);
 							mTitle = "";
-							foreach (char bite in data)
-								mTitle += bite;
+							foreach (char c in data)
+								mTitle += c;
 							break;
 						case 2:
 							br.BaseStream.Seek(8, SeekOrigin.Current);
-							count = (int)br.ReadByte();
+							count = br.ReadByte();
 							data = br.ReadChars(count);
 							mComposer = "";
-							foreach (char bite in data)
-								mComposer += bite;
+							foreach (char c in data)
+								mComposer += c;
 							break;
 						case 3:
 							br.BaseStream.Seek(8, SeekOrigin.Current);
 							count = br.ReadByte();
 							bdata = br.ReadBytes(count);
 							mCopyright = "";
-							foreach (byte bite in bdata)
-								mCopyright += (char)bite;
+							foreach (byte b in bdata)
+								mCopyright += (char)b;
 							break;
 						case 7:
 							br.BaseStream.Seek(19, SeekOrigin.Current);
@@ -77,34 +77,34 @@ namespace EvraLix.FlipShow
 							else
 								count = br.ReadByte();
 							bdata = br.ReadBytes(count);
-							foreach (byte bite in bdata)
-								str += (char)bite;
+							foreach (byte b in bdata)
+								str += (char)b;
 							mStanzas.Add(str);
 							str = "";
 							break;
 						case 24:
 							str = "";
 							br.BaseStream.Seek(10, SeekOrigin.Current);
-							count = (int)br.ReadByte();
+							count = br.ReadByte();
 							data = br.ReadChars(count);
-							foreach (char bite in data)
-								str += bite;
+							foreach (char c in data)
+								str += c;
 							mStanzas.Add(str);
 							str = "";
 							break;
 						case 27:
 							str = "";
 							br.BaseStream.Seek(8, SeekOrigin.Current);
-							count = (int)br.ReadByte();
+							count = br.ReadByte();
 							data = br.ReadChars(count);
-							foreach (char bite in data)
-								str += bite;
+							foreach (char c in data)
+								str += c;
 							mStanzas.Add(str);
 							str = "";
 							break;
 						case 29:
 							br.BaseStream.Seek(8, SeekOrigin.Current);
-							count = (int)br.ReadByte();
+							count = br.ReadByte();
 							br.BaseStream.Seek(count, SeekOrigin.Current);
 							break;
 						// Any of these ids ends parsing. Nothing after them is read.
@@ -123,7 +123,7 @@ namespace EvraLix.FlipShow
 							break;
 						case 31:
 							br.BaseStream.Seek(8, SeekOrigin.Current);
-							count = (int)br.ReadByte();
+							count = br.ReadByte();
 							br.BaseStream.Seek(count, SeekOrigin.Current);
 							break;
 						case 46:

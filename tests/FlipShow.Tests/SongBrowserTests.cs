@@ -37,7 +37,7 @@ namespace EvraLix.FlipShow.Tests
 		private string Create(string vTitle, params string[] vStanzas)
 		{
 			string lMessage = null;
-			mProgram.Answer<SongEditorFrm>(() => ProgramFixture.Call(mBrowser, "createSong_Click", mBrowser, EventArgs.Empty),
+			mProgram.Answer<SongEditorFrm>(() => ProgramFixture.Call(mBrowser, "mCreateSongItem_Click", mBrowser, EventArgs.Empty),
 				f => lMessage = Edit(f, vTitle, vStanzas));
 			return lMessage;
 		}
