@@ -17,7 +17,7 @@ namespace EvraLix.FlipShow
 		public BibleVerseProgramItem(Presentation vPresentation, BibleVerse vVerse)
 		{
 			mPresentation = vPresentation;
-			mTitle = vVerse.Reference.Clone() as string;
+			mTitle = vVerse.Reference;
 			mVerse = vVerse;
 		}
 
@@ -31,13 +31,13 @@ namespace EvraLix.FlipShow
 			XmlSerializer ser = new XmlSerializer(typeof(BibleVerse));
 			XmlReader reader = new XmlNodeReader(vElement.ChildNodes[0]);
 			mVerse = ser.Deserialize(reader) as BibleVerse;
-			mTitle = mVerse.Reference.Clone() as string;
+			mTitle = mVerse.Reference;
 		}
 
 		#region Xml Serialization
 		public override void Write(XmlWriter vWriter)
 		{
-			// The element is named after the full type name, which the loader presumably uses to
+			// The element is named after the full type name, which ProgramItem.LoadElement uses to
 			// choose the item class.
 			vWriter.WriteStartElement(this.GetType().ToString());
 			XmlSerializer ser = new XmlSerializer(typeof(BibleVerse));

@@ -14,21 +14,21 @@ namespace EvraLix.FlipShow
 	/// </summary>
 	public class BibleVerseSlide : ISlide, IDisposable
 	{
-		private static Color mTitleColor;
-		private static Color mCopyrightColor;
-		private static Color mScriptureColor;
-		private static Color mFooterColor;
+		private static Color sTitleColor;
+		private static Color sCopyrightColor;
+		private static Color sScriptureColor;
+		private static Color sFooterColor;
 		/// <summary>
 		/// Every text item is drawn over a black outline in this color.
 		/// </summary>
-		private static Color mOutlineColor = Color.FromArgb(255,0,0,0);
+		private static Color sOutlineColor = Color.FromArgb(255,0,0,0);
 		private static IBackground sBackground = null;
 		static BibleVerseSlide()
 		{
-			mTitleColor = Color.FromArgb(255,255,255,255);
-			mCopyrightColor = Color.FromArgb(255,0,255,0);
-			mScriptureColor = Color.FromArgb(255,0,255,0);
-			mFooterColor = Color.FromArgb(255,0,255,0);
+			sTitleColor = Color.FromArgb(255,255,255,255);
+			sCopyrightColor = Color.FromArgb(255,0,255,0);
+			sScriptureColor = Color.FromArgb(255,0,255,0);
+			sFooterColor = Color.FromArgb(255,0,255,0);
 		}
 		/// <summary>
 		/// Guards only the background swap in the SBackground setter; the lazy getter takes no
@@ -81,14 +81,14 @@ namespace EvraLix.FlipShow
 			if(p > 4)
 				p = 4;
 			// NoClip lets wrapped text overflow the given height instead of being cut off.
-			vFont.DrawText(null, vString,new Rectangle(0, -p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString,new Rectangle(0, p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString,new Rectangle(-p, vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString,new Rectangle(p, vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString,new Rectangle(-p, -p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString,new Rectangle(p, -p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString,new Rectangle(-p, p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString,new Rectangle(p, p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, mOutlineColor);
+			vFont.DrawText(null, vString,new Rectangle(0, -p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString,new Rectangle(0, p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString,new Rectangle(-p, vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString,new Rectangle(p, vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString,new Rectangle(-p, -p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString,new Rectangle(p, -p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString,new Rectangle(-p, p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString,new Rectangle(p, p + vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, sOutlineColor);
 			vFont.DrawText(null, vString,new Rectangle(0, vY, vWidth, height), DrawTextFormat.Center|DrawTextFormat.WordBreak|DrawTextFormat.NoClip, vColor);
 		}
 
@@ -99,11 +99,10 @@ namespace EvraLix.FlipShow
 		public void Render()
 		{
 			PresentationStyle s = mPresentation.Style;
-			int p = s.LinePadding;
-			DrawTextCentered(s.TitleY,s.Width, mVerse.Reference, mTitleFont, mTitleColor);
-			DrawTextCentered(mCopyrightY,s.Width, mVerse.Translation.Copyright, mCopyrightFont, mCopyrightColor);
-			DrawTextCentered(mVerseY,s.Width, mVerse.Text, mVerseFont, mScriptureColor);
-			DrawTextCentered(mFooterY,s.Width, mVerse.Translation.Footer, mFooterFont, mFooterColor);
+			DrawTextCentered(s.TitleY,s.Width, mVerse.Reference, mTitleFont, sTitleColor);
+			DrawTextCentered(mCopyrightY,s.Width, mVerse.Translation.Copyright, mCopyrightFont, sCopyrightColor);
+			DrawTextCentered(mVerseY,s.Width, mVerse.Text, mVerseFont, sScriptureColor);
+			DrawTextCentered(mFooterY,s.Width, mVerse.Translation.Footer, mFooterFont, sFooterColor);
 		}
 
 		/// <summary>
@@ -239,9 +238,6 @@ namespace EvraLix.FlipShow
 				size = g.MeasureString(mVerse.Text,verseFont,s.Width,format);
 				fontHeight--;
 			}
-			desc = new FontDescription();
-			desc.FaceName = "Arial";
-			desc.Height = fontHeight;
 			mVerseFont = new Font(mPresentation.D3DDevice,verseFont);
 			// The footer sits directly below the measured verse block.
 			mFooterY = (int) (mVerseY + p + size.Height);
@@ -269,28 +265,28 @@ namespace EvraLix.FlipShow
 
 		public static Color TitleColor
 		{
-			get{return mTitleColor;}
-			set{mTitleColor = value;}
+			get{return sTitleColor;}
+			set{sTitleColor = value;}
 		}
 		public static Color CopyrightColor
 		{
-			get{return mCopyrightColor;}
-			set{mCopyrightColor = value;}
+			get{return sCopyrightColor;}
+			set{sCopyrightColor = value;}
 		}
 		public static Color ScriptureColor
 		{
-			get{return mScriptureColor;}
-			set{mScriptureColor = value;}
+			get{return sScriptureColor;}
+			set{sScriptureColor = value;}
 		}
 		public static Color FooterColor
 		{
-			get{return mFooterColor;}
-			set{mFooterColor = value;}
+			get{return sFooterColor;}
+			set{sFooterColor = value;}
 		}
 		public static Color OutlineColor
 		{
-			get{return mOutlineColor;}
-			set{mOutlineColor = value;}
+			get{return sOutlineColor;}
+			set{sOutlineColor = value;}
 		}
 		/// <summary>
 		/// Created lazily on first use.

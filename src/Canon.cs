@@ -3,7 +3,7 @@ using System.Collections;
 namespace EvraLix.FlipShow
 {
 	/// <summary>
-	/// this is the canon class for my programme.  It had the 66 books of the bible and the verces in those books.
+	/// this is the canon class for my programme.  It has the 66 books of the bible and the verses in those books.
 	/// </summary>
 	class Canon
 	{
@@ -13,20 +13,20 @@ namespace EvraLix.FlipShow
 		/// to Book. An entry's index is its place in the order below: 0 is Genesis and 65 is
 		/// "Revelation of John".
 		/// </summary>
-		private static ArrayList mBooks;
+		private static ArrayList sBooks;
 
 		/// <summary>
 		/// static constructor that creates and fills the arrayList of books.
 		/// </summary>
 		static Canon()
 		{
-			// This line must stay first in the constructor. AddBook uses mBooks with no null
+			// This line must stay first in the constructor. AddBook uses sBooks with no null
 			// check, so any AddBook placed above it would throw NullReferenceException inside the
 			// type initializer. That surfaces as TypeInitializationException on every later use of
 			// Canon, and Canon stays unusable for the rest of the process. The runtime runs this
 			// constructor once, before the first read of Books, and only one thread runs it.
 			// Across the whole table there are 66 AddBook calls and 1189 AddChapter calls.
-			mBooks = new ArrayList();
+			sBooks = new ArrayList();
 
 			//Genesis
 			Book lGenesis = new Book("Genesis");
@@ -1588,7 +1588,7 @@ namespace EvraLix.FlipShow
 			// This is ArrayList.Add, which appends at the end, so a book's index is the number of
 			// AddBook calls made before it. Nothing checks for null or duplicates, so calling this
 			// twice with the same book lists it twice, and a null would be stored as an entry.
-			mBooks.Add(vBook);
+			sBooks.Add(vBook);
 		}
 
 		/// <summary>
@@ -1604,7 +1604,7 @@ namespace EvraLix.FlipShow
 				// Sort made through it changes the table and the book indices for every other
 				// caller until the process ends. Entries come back as object and must be cast to
 				// Book.
-				return mBooks;
+				return sBooks;
 			}
 		}
 	}

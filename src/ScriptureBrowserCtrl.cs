@@ -308,9 +308,9 @@ namespace EvraLix.FlipShow
 			{
 				Book book = mBookListCtrl.SelectedItem as Book;
 				Chapter chapter = mChapterListCtrl.SelectedItem as Chapter;
-				int dragToVerse = (int) mVerseListCtrl.Items[mItemToDrag];
+				int draggedVerse = (int) mVerseListCtrl.Items[mItemToDrag];
 
-				string verse = book.Name + " " + chapter.Number + ':' + dragToVerse;
+				string verse = book.Name + " " + chapter.Number + ':' + draggedVerse;
 
 				// The dropped item carries the translation as well as the reference so the running
 				// order keeps the translation chosen at drag time.

@@ -34,8 +34,8 @@ namespace EvraLix.FlipShow
 				throw new ApplicationException("Error loading StanzaProgramItem");
 			mPresentation = vPresentation;
 			XmlSerializer vSerializer = new XmlSerializer(typeof(Stanza));
-			XmlReader Reader = new XmlNodeReader(root.ChildNodes[0]);
-			mStanza = vSerializer.Deserialize(Reader) as Stanza;
+			XmlReader reader = new XmlNodeReader(root.ChildNodes[0]);
+			mStanza = vSerializer.Deserialize(reader) as Stanza;
 			
 			if (root.Attributes["showTitle"].Value == "True")
 			{
@@ -74,9 +74,7 @@ namespace EvraLix.FlipShow
 		{
 			// A new slide is built on every call, and the previous one is dropped rather than
 			// reused.
-			mSlide = null;
-			if (mSlide == null)
-				mSlide = new StanzaSlide(mPresentation, mStanza, mShowTitle, mSlideTitle, mCopyright, mComposer, true);
+			mSlide = new StanzaSlide(mPresentation, mStanza, mShowTitle, mSlideTitle, mCopyright, mComposer, true);
 		}
 		
 		public override ISlide Slide

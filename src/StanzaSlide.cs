@@ -15,10 +15,10 @@ namespace EvraLix.FlipShow
 	/// </summary>
 	public class StanzaSlide : ISlide, IDisposable
 	{
-		private static Color mTitleColor = Color.FromArgb(255, 255, 255, 255);
-		private static Color mInfoColor = Color.FromArgb(255, 0, 255, 0);
-		private static Color mLyricColor = Color.FromArgb(255, 0, 255, 0);
-		private static Color mOutlineColor = Color.FromArgb(255, 0, 0, 0);
+		private static Color sTitleColor = Color.FromArgb(255, 255, 255, 255);
+		private static Color sInfoColor = Color.FromArgb(255, 0, 255, 0);
+		private static Color sLyricColor = Color.FromArgb(255, 0, 255, 0);
+		private static Color sOutlineColor = Color.FromArgb(255, 0, 0, 0);
 		
 		public StanzaSlide(Presentation vPresentation, Stanza vStanza, bool vMultiUse)
 		{
@@ -76,26 +76,26 @@ namespace EvraLix.FlipShow
 		
 		private void DrawTextCentered(int vY, int vWidth, String vString, Microsoft.DirectX.Direct3D.Font vFont, Color vColor)
 		{
-			int iH = vFont.Description.Height;
+			int lHeight = vFont.Description.Height;
 			// The outline offset is one fifteenth of the font height, capped at 4 pixels, e.g. 45
 			// px gives 3 and 90 px gives 4.
-			int iD = vFont.Description.Height / 15; // Distance from center.
-			if (iD > 4)
-				iD = 4;
+			int lOffset = vFont.Description.Height / 15; // Distance from center.
+			if (lOffset > 4)
+				lOffset = 4;
 			
 			// Outline
-			vFont.DrawText(null, vString, new Rectangle(0, vY - iD, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString, new Rectangle(0, vY + iD, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString, new Rectangle(- iD, vY, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString, new Rectangle(iD, vY, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, mOutlineColor);
+			vFont.DrawText(null, vString, new Rectangle(0, vY - lOffset, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString, new Rectangle(0, vY + lOffset, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString, new Rectangle(- lOffset, vY, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString, new Rectangle(lOffset, vY, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, sOutlineColor);
 			
-			vFont.DrawText(null, vString, new Rectangle(- iD, vY - iD, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString, new Rectangle(iD, vY - iD, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString, new Rectangle(- iD, vY + iD, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, mOutlineColor);
-			vFont.DrawText(null, vString, new Rectangle(iD, vY + iD, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, mOutlineColor);
+			vFont.DrawText(null, vString, new Rectangle(- lOffset, vY - lOffset, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString, new Rectangle(lOffset, vY - lOffset, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString, new Rectangle(- lOffset, vY + lOffset, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, sOutlineColor);
+			vFont.DrawText(null, vString, new Rectangle(lOffset, vY + lOffset, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.WordBreak | DrawTextFormat.NoClip, sOutlineColor);
 			
 			// The fill is drawn last so that it sits on top of the eight outline copies.
-			vFont.DrawText(null, vString, new Rectangle(0, vY, vWidth, iH), DrawTextFormat.Center | DrawTextFormat.NoClip, vColor);
+			vFont.DrawText(null, vString, new Rectangle(0, vY, vWidth, lHeight), DrawTextFormat.Center | DrawTextFormat.NoClip, vColor);
 		}
 		
 		public void Update()
@@ -112,22 +112,22 @@ namespace EvraLix.FlipShow
 			if (mShowTitle && mTitleFont != null)
 			{
 				
-				DrawTextCentered(Y, pstyle.Width, mTitle, mTitleFont, mTitleColor);
+				DrawTextCentered(Y, pstyle.Width, mTitle, mTitleFont, sTitleColor);
 				Y += padding + mTitleFont.Description.Height;
 				if (mComposer.Length > 0)
 				{
-					DrawTextCentered(Y, pstyle.Width, "By: " + mComposer, mInfoFont, mInfoColor);
+					DrawTextCentered(Y, pstyle.Width, "By: " + mComposer, mInfoFont, sInfoColor);
 					Y += padding + mInfoFont.Description.Height;
 				}
 				if (mCopyright.Length > 0)
-					DrawTextCentered(Y, pstyle.Width, mCopyright, mInfoFont, mInfoColor);
+					DrawTextCentered(Y, pstyle.Width, mCopyright, mInfoFont, sInfoColor);
 			}
 			
 			Y = pstyle.LyricStartY;
 			int height = mLyricFont.Description.Height;
 			foreach (String line in mStanza.Lines)
 			{
-				DrawTextCentered(Y, pstyle.Width, line, mLyricFont, mLyricColor);
+				DrawTextCentered(Y, pstyle.Width, line, mLyricFont, sLyricColor);
 				Y += pstyle.LinePadding + height;
 			}
 		}
@@ -192,7 +192,7 @@ namespace EvraLix.FlipShow
 			PresentationStyle pstyle = mPresentation.Style;
 			// A stanza with no lines is sized as one line.
 			float size = (pstyle.Height - pstyle.LyricStartY - mStanza.Lines.Count * pstyle.LinePadding) / Math.Max(1, mStanza.Lines.Count);
-			System.Drawing.Font F = new System.Drawing.Font("Arial" , size, GraphicsUnit.Pixel);
+			System.Drawing.Font lFont = new System.Drawing.Font("Arial" , size, GraphicsUnit.Pixel);
 			String longestLine = "";
 			int longestLenPx = 0;
 			SizeF measurement;
@@ -200,7 +200,7 @@ namespace EvraLix.FlipShow
 			Graphics lGfx =  Graphics.FromImage(lImage);
 			foreach (String line in mStanza.Lines)
 			{
-				measurement = lGfx.MeasureString(line, F);
+				measurement = lGfx.MeasureString(line, lFont);
 				if (measurement.Width > longestLenPx)
 				{
 					longestLenPx = (int)measurement.Width;
@@ -213,12 +213,12 @@ namespace EvraLix.FlipShow
 				// Truncating to an int on every pass guarantees the size keeps falling, even for
 				// small sizes.
 				size = (int)(size * 0.95f);
-				F.Dispose();
-				F = new System.Drawing.Font("Arial", size, GraphicsUnit.Pixel);
-				measurement = lGfx.MeasureString(longestLine, F);
+				lFont.Dispose();
+				lFont = new System.Drawing.Font("Arial", size, GraphicsUnit.Pixel);
+				measurement = lGfx.MeasureString(longestLine, lFont);
 				longestLenPx = (int)measurement.Width;
 			}
-			F.Dispose();
+			lFont.Dispose();
 			lGfx.Dispose();
 			lImage.Dispose();
 			FontDescription lDescrip = new FontDescription();
@@ -271,23 +271,23 @@ namespace EvraLix.FlipShow
 		private String mComposer = null;
 		
 		public static Color TitleColor {
-			get { return mTitleColor; }
-			set { mTitleColor = value; }
+			get { return sTitleColor; }
+			set { sTitleColor = value; }
 		}
 		
 		public static Color InfoColor {
-			get { return mInfoColor; }
-			set { mInfoColor = value; }
+			get { return sInfoColor; }
+			set { sInfoColor = value; }
 		}
 		
 		public static Color LyricColor {
-			get { return mLyricColor; }
-			set { mLyricColor = value; }
+			get { return sLyricColor; }
+			set { sLyricColor = value; }
 		}
 		
 		public static Color OutlineColor {
-			get { return mOutlineColor; }
-			set { mOutlineColor = value; }
+			get { return sOutlineColor; }
+			set { sOutlineColor = value; }
 		}
 		
 		public static IBackground SBackground
