@@ -771,7 +771,6 @@ namespace EvraLix.FlipShow
                     XmlNode program_node = doc.ChildNodes[0];
                     // Offers to save the order being replaced, as New does.
                     this.OnNew();
-                    this.mProgramItemListCtrl.Nodes.Clear();
                     bool loaded = true;
                     foreach (XmlNode item_node in program_node.ChildNodes)
                     {
@@ -784,20 +783,7 @@ namespace EvraLix.FlipShow
                             loaded = false;
                             break;
                         }
-                        item.TitleChanged += new EventHandler(this.ProgramItem_TitleChanged);
-                        TreeNode node = new TreeNode(item.Title);
-                        node.Tag = item;
-                        if (item is ParentProgramItem)
-                        {
-                            ParentProgramItem parent_item = item as ParentProgramItem;
-                            foreach (ChildProgramItem child_item in parent_item.Children)
-                            {
-                                TreeNode child_node = new TreeNode(child_item.Title);
-                                child_node.Tag = child_item;
-                                node.Nodes.Add(child_node);
-                            }
-                        }
-                        this.mProgramItemListCtrl.Nodes.Add(node);
+                        this.mProgramItemListCtrl.Nodes.Add(this.CreateNode(item));
                     }
                     // A file read only in part keeps no name, so Save asks for one instead of
                     // writing the shorter order over it.
