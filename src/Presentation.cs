@@ -104,7 +104,6 @@ namespace EvraLix.FlipShow
                 // Do fps based limit on rendering
                 if ((vNewTicks - mOldTicks) < 300000L)
                 {
-                    mMutex.ReleaseMutex();
                     return;
                 }
                 mOldTicks = vNewTicks;
@@ -112,7 +111,6 @@ namespace EvraLix.FlipShow
 
                 if (vDevice == null)
                 {
-                    mMutex.ReleaseMutex();
                     return;
                 }
                 if (mCurTransition.Active)
@@ -151,13 +149,12 @@ namespace EvraLix.FlipShow
 				}
 				vDevice.EndScene();
 				vDevice.Present();
-                mMutex.ReleaseMutex();
             }
-            catch
+            finally
             {
-                // A frame that fails frees the mutex, so the other threads are not left waiting.
+                // Every frame frees the mutex, a failed one too, so the other threads are not left
+                // waiting.
                 mMutex.ReleaseMutex();
-                throw;
             }
 		}
 
